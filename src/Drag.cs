@@ -417,11 +417,11 @@ public class Drag : MonoBehaviour {
 		index = 0;
 		currentGridPos = cellPos;
 		smallestDistance = Vector3.Distance (cellPos, gridList [0].transform.position);
-		foreach (Transform cell in gridList) {
-			gridDistance = Vector3.Distance (cellPos, cell.transform.position);
+		foreach (Transform gridCell in gridList) {
+			gridDistance = Vector3.Distance (cellPos, gridCell.transform.position);
 			if (gridDistance <= smallestDistance) {
 				smallestDistance = gridDistance;
-				currentGridPos = cell.transform.position;
+				currentGridPos = gridCell.transform.position;
 				selectedGrid = index;
 			}
 			index++;

@@ -203,9 +203,10 @@ public class LevelPortal : MonoBehaviour {
 
         
         // The && binds tighter than ||, so play starts on the first press in mode 1 even without a
-        // brick, or in modes 0 and 1 once a brick was found. Any other mode, or no brick, shows
-        // the save warning instead.
-        if (mode == 1 && isMode1Start || (mode == 1 && saveChecker) || (mode == 0 && saveChecker))
+        // brick, or in modes 0 and 1 once a brick was found; without a brick they show the save
+        // warning instead. A numbered level (modes 2 to 4) starts once LoadDefinedLevel has checked
+        // it.
+        if (mode == 1 && isMode1Start || (mode == 1 && saveChecker) || (mode == 0 && saveChecker) || mode > 1)
         {
             // Clearing isMode1Start means that, from the second press on, mode 1 also needs a
             // brick.
@@ -260,7 +261,7 @@ public class LevelPortal : MonoBehaviour {
             }
             // The target equals the number of bricks found. When it is zero, fail checks are
             // turned off and the stats panel is hidden, so a level with no bricks cannot be lost.
-            LoadLevel.instance.targetTxt.text = (activatedBrick.Count).ToString();
+            Fail.instance.targetTxt.text = (activatedBrick.Count).ToString();
             if(flag)
             {
                 GameManager.checkFailCondition = true;
