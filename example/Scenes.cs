@@ -231,8 +231,17 @@ public static class Scenes
         Box(shooter.ammo, 0.2f, 0.2f, trigger: true);
         Fill(shooter);
         portal.gameManager = shooter.gameObject;
+        // The level maker's own buttons, shown in UnlimitedLevel only.
+        GameObject editorButtons = Obj("EditorButtons", active: false);
+        portal.saveBtn = Placeholder("LevelPortal.saveBtn", true);
+        portal.updateBtn = Placeholder("LevelPortal.updateBtn", false);
+        portal.newBtn = Placeholder("LevelPortal.newBtn", true);
+        foreach (GameObject button in new[] { portal.saveBtn, portal.updateBtn, portal.newBtn })
+        {
+            button.transform.SetParent(editorButtons.transform);
+        }
         Fill(portal);
-        foreach (GameObject shown in new[] { portal.levelMaker, portal.background, portal.saveBtn, portal.newBtn, portal.pauseBtn })
+        foreach (GameObject shown in new[] { portal.levelMaker, portal.background, portal.pauseBtn })
         {
             shown.SetActive(true);
         }
@@ -300,6 +309,7 @@ public static class Scenes
     static void UnlimitedLevel()
     {
         LevelPortal portal = Level();
+        portal.saveBtn.transform.parent.gameObject.SetActive(true);
         GameObject[] bricks = new[] { 1, 3, 5, 10 }.Select((v, i) => BrickItem(v, new Vector3(-3 + 1.5f * i, -4, 0))).ToArray();
         var items = new List<HurdlePrefab>
         {

@@ -39,9 +39,10 @@ public class BricksCondition : MonoBehaviour
         instance = this;
         totalBricks = bricks.Count;
         level = PlayerPrefs.GetInt("Current");
-        // Bricks fill after 0.1 s. Reserved cells appear after 0.5 s.
+        // Bricks fill after 0.1 s. Reserved cells appear after 0.5 s, then the allowed ones.
         Invoke("populateBricks", 0.1f);
         StartCoroutine(activateReservedHurdle());
+        StartCoroutine(activateAllowed());
     }
 
     IEnumerator activateReservedHurdle()

@@ -455,6 +455,7 @@ public class LevelPortal : MonoBehaviour {
         if (mode == 2)
         {
             BricksCondition.instance.activateReservedList();
+            BricksCondition.instance.activateAllowedList();
         }
         // Turns always reset to 3, and the text is kept in sync by hand.
         Fail.instance.shootCount = 0;
