@@ -41,7 +41,6 @@ namespace UnityEngine
         // Takes effect at the end of the frame.
         public static void Destroy(Object obj)
         {
-            if (obj is Component c) obj = c.gameObject;
             if (obj is GameObject go && !PlayerLoop.doomed.Contains(go)) PlayerLoop.doomed.Add(go);
         }
 
@@ -490,7 +489,7 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component).ToList())
                 foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-                    if (!f.IsInitOnly && !f.IsNotSerialized) f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
+                    if (!f.IsInitOnly) f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
             if (parent != null)
             {
                 Vector3 local = copy.transform.localPosition;
