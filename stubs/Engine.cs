@@ -361,6 +361,7 @@ namespace UnityEngine
             Social.localUser.authenticated = true;
             UnityEngine.Advertisements.Advertisement.ready = false;
             admob.Admob.ready = false;
+            admob.Admob.Instance().interstitialEventHandler = null;
             GoogleMobileAds.Api.InterstitialAd.loaded = false;
             PlayerPrefs.Load();
         }
