@@ -41,7 +41,6 @@ public class Fail : MonoBehaviour
 
     public void endTurn(int bricksLeft)
     {
-        targetTxt.text = bricksLeft.ToString();
         if (bricksLeft == 0)
         {
             LevelManager.instance.levelWin();
