@@ -429,7 +429,7 @@ public class DefinedDemo2 : MonoBehaviour
         if (distance > 0.2f)
         {
             yield return new WaitForSeconds(0.03f);
-            ballAnimRoutine = StartCoroutine(ball1Animation(mainBall, ballReference));
+            StartCoroutine(ball1Animation(mainBall, ballReference));
         }
         else
         {

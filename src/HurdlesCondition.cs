@@ -22,7 +22,10 @@ public class HurdlesCondition : MonoBehaviour
     {
         for (int i = 0; i < activatedHurdlePrefab.Count; i++)
         {
-            if (activatedHurdlePrefab[i].name == hurdleName)
+            // LevelPortal names hurdles from 0 again after each return to placing, so two can
+            // share a name: the deleted one is that whose cell was just freed.
+            int cell = activatedHurdlePrefab[i].GetComponent<HurdlePrefab>().hurdlePosition;
+            if (activatedHurdlePrefab[i].name == hurdleName && Drag.instance.gridList[cell].tag == "Empty")
             {
                 deactivatedUI[i].SetActive(true);
                 deactivatedUI.RemoveAt(i);
