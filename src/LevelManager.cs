@@ -282,6 +282,8 @@ public class LevelManager : MonoBehaviour
 		Fail.instance.turns = 1;
 		failRewardPanel.SetActive (false);
 		failRewardImg.SetActive (false);
+		// The respawn countdown must end here, or it fails the level in the middle of the new turn.
+		StopCoroutine (respawnRoutine);
 		// Marks the level as respawned so giveStars will award only one star.
 		isVideoOnFail = true;
 
@@ -1358,7 +1360,7 @@ public class LevelManager : MonoBehaviour
 		gamecompletePanel.SetActive (false);
 
 		if (mode == 2 || mode == 3 || mode == 4) {
-			if (level == 6) {
+			if (level == 9) {
 				rateUsPanel.SetActive (true);
 				ratePanelImg.SetActive (true);
 				ratePanelImg.GetComponent<DOTweenAnimation> ().DOPlay ();
@@ -1485,9 +1487,9 @@ public class LevelManager : MonoBehaviour
 	void giveStars(int level,int mode){
 		string tempModeName=null;
 		char[] tempArray;
-		// Precedence: a skip starts the count at 0. A respawn then forces 1. Otherwise the shot
-		// count overwrites both: 1 or 2 shots give 3 stars, and 3 or more shots give 2. With zero
-		// shots the earlier value stays.
+		// Precedence: a skip starts the count at 0. A respawn then forces 1. Otherwise, unless
+		// skipped, the shot count sets it: 1 or 2 shots give 3 stars, and 3 or more shots give 2.
+		// With zero shots the earlier value stays.
 		char starValue='1';//default value is only one star
 		if (isLevelSkiped) {
 			starValue = '0';
@@ -1498,7 +1500,7 @@ public class LevelManager : MonoBehaviour
 		if (isVideoOnFail) {
 			starValue = '1';
 			stars = 1;
-		} else {
+		} else if (!isLevelSkiped) {
 			if (Fail.instance.totalShooting == 1 || Fail.instance.totalShooting == 2) {//level completed in two shoots only
 				starValue = '3';
 				stars = 3;
