@@ -304,7 +304,7 @@ namespace UnityEngine
             foreach (var i in due)
             {
                 invokes.Remove(i);
-                if (!i.owner.dead) Call(i.owner, i.method);
+                Call(i.owner, i.method);
             }
             var calls = later.ToList();
             later.Clear();
