@@ -2,10 +2,13 @@
 // the scenes that the game loads, runs the player loop in simulated time, and takes the player's
 // taps from standard input, one a line:
 //   <object> <method> [argument]   presses a button (SendMessage); the argument is a number, a
-//                                  word or an object's name
+//                                  word (an enum value by name) or an object's name
 //   touch x y, drag x y, release   move the pointer (screen units are world units)
 //   wait <seconds>                 lets time pass
-//   show <object>                  prints whether the object is active, and its text
+//   show <object>                  prints whether the object is active, its text, a slider's
+//                                  value and a sound's volume and whether it plays
+//   slide <object> <value>         moves a slider
+//   ads on, ads off                makes the ads ready or not
 // The end of the input, or the game's quit button, ends it.
 using System;
 using System.Globalization;
@@ -13,6 +16,8 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
+using GoogleMobileAds.Api;
 
 PlayerLoop.sceneBuilder = Scenes.Build;
 PlayerLoop.LoadScene("GUILevel");
@@ -33,6 +38,8 @@ while (!PlayerLoop.quit && (line = Console.ReadLine()) != null)
         case "release": PlayerLoop.Release(); break;
         case "wait": PlayerLoop.Run(Number(words[1])); break;
         case "show": Show(words[1]); break;
+        case "slide": Slide(words[1], Number(words[2])); break;
+        case "ads": Advertisement.ready = admob.Admob.ready = InterstitialAd.loaded = words[1] == "on"; break;
         default: Press(words[0], words[1], words.Length > 2 ? words[2] : null); break;
     }
 }
@@ -55,9 +62,22 @@ static void Press(string objectName, string method, string argument)
             .FirstOrDefault(m => m != null && m.GetParameters().Length == 1)?.GetParameters()[0].ParameterType;
         value = type == typeof(GameObject) ? Scenes.Named(argument)
             : type == typeof(string) || type == null ? argument
+            : type.IsEnum ? Enum.Parse(type, argument)
             : Convert.ChangeType(argument, type, CultureInfo.InvariantCulture);
     }
     target.SendMessage(method, value);
+    PlayerLoop.Frame();
+}
+
+static void Slide(string objectName, float value)
+{
+    Slider slider = Scenes.Named(objectName)?.GetComponent<Slider>();
+    if (slider == null)
+    {
+        Console.WriteLine("No slider " + objectName);
+        return;
+    }
+    slider.value = value;
     PlayerLoop.Frame();
 }
 
@@ -65,6 +85,10 @@ static void Show(string objectName)
 {
     GameObject target = Scenes.Named(objectName);
     string text = target?.GetComponent<Text>()?.text ?? target?.GetComponent<TextMesh>()?.text ?? "";
+    Slider slider = target?.GetComponent<Slider>();
+    AudioSource sound = target?.GetComponent<AudioSource>();
     Console.WriteLine(target == null ? "No object " + objectName
-        : objectName + ": " + (target.activeInHierarchy ? "active" : "inactive") + (text != "" ? " \"" + text + "\"" : ""));
+        : objectName + ": " + (target.activeInHierarchy ? "active" : "inactive") + (text != "" ? " \"" + text + "\"" : "")
+        + (slider != null ? " value " + slider.value.ToString(CultureInfo.InvariantCulture) : "")
+        + (sound != null ? " volume " + sound.volume.ToString(CultureInfo.InvariantCulture) + (sound.isPlaying ? " playing" : " stopped") : ""));
 }

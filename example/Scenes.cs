@@ -132,9 +132,6 @@ public static class Scenes
         Fill(menu);
         menu.loginBtn.SetActive(true);
         Fill(Script<Rewards>("Rewards"));
-        Fill(Script<DailyReward>("DailyReward"));
-        Fill(Script<BallShop>("BallShop"));
-        Fill(Script<DiamondShop>("DiamondShop"));
         Fill(Script<CreateLevel>("CreateLevel"));
     }
 

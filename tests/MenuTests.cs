@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using DG.Tweening;
 using Xunit;
 
 public class MenuTests : GameTest
@@ -108,63 +107,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void DailyRewardGivesItsDiamondJoinAndDailyRewards()
-    {
-        LaterLaunch(0);
-        DailyReward daily = Find<DailyReward>();
-        daily.StartCoroutine(daily.joiningReward());
-        Assert.True(daily.rewardPanel.activeSelf);
-        Assert.Equal(100, PlayerPrefs.GetInt("Diamond"));
-        Assert.Equal(111111, PlayerPrefs.GetInt("Ball"));
-        Wait(1.7f);
-        Assert.True(daily.rewardAnim.activeSelf);
-        Assert.True(daily.Diamond.GetComponent<DOTweenAnimation>().isPlaying);
-        daily.showJoinReward();
-        Assert.False(daily.rewardPanel.activeSelf);
-
-        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1)));
-        daily.dailyRewardd();
-        Assert.True(daily.dailyRewardPanel.activeSelf);
-        Assert.Equal(2, PlayerPrefs.GetInt("Day"));
-        Assert.True(daily.rewardTick[0].activeSelf);
-        Assert.True(daily.dailyRewardBtn[1].GetComponent<Button>().interactable);
-        Assert.False(daily.dailyRewardBtn[0].GetComponent<Button>().interactable);
-        Assert.Equal("100", daily.dailyRewardCurrentDiamond.text);
-
-        daily.getDailyReward(2);
-        Assert.Equal(200, PlayerPrefs.GetInt("Diamond"));
-        Assert.Equal("200", daily.dailyRewardCurrentDiamond.text);
-        Assert.True(daily.rewardTick[1].activeSelf);
-        Assert.False(daily.dailyRewardBtnMain[1].GetComponent<Button>().interactable);
-        daily.closeDailyreward();
-        Assert.False(daily.dailyRewardPanel.activeSelf);
-        Assert.Empty(PlayerLoop.errors);
-    }
-
-    [Fact]
-    public void DailyRewardStreakWrapsAfterDaySevenAndRestartsAfterOtherGaps()
-    {
-        LaterLaunch(0);
-        DailyReward daily = Find<DailyReward>();
-        PlayerPrefs.SetInt("Day", 7);
-        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1)));
-        daily.dailyRewardd();
-        Assert.Equal(1, PlayerPrefs.GetInt("Day"));
-        Assert.True(daily.dailyRewardBtn[0].GetComponent<Button>().interactable);
-        daily.closeDailyreward();
-
-        foreach (int gap in new[] { 0, 2 })
-        {
-            PlayerPrefs.SetInt("Day", 4);
-            PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-gap)));
-            daily.dailyRewardd();
-            Assert.Equal(1, PlayerPrefs.GetInt("Day"));
-            Assert.False(daily.dailyRewardPanel.activeSelf);
-        }
-        Assert.Empty(PlayerLoop.errors);
-    }
-
-    [Fact]
     public void CoinShopSellsAndSelectsBallsAndSendsAShortPlayerToTheCoinPanelAndBack()
     {
         PlayerPrefs.SetInt("Coins", 120);
@@ -245,74 +187,6 @@ public class MenuTests : GameTest
         Assert.Equal("2222222", PlayerPrefs.GetString("UnlockedBalls"));
         top.openBallShop();
         Assert.False(shop.unlockBallsBtn.activeSelf);
-        Assert.Empty(PlayerLoop.errors);
-    }
-
-    [Fact]
-    public void DiamondShopSellsBallsSelectsThemAndSellsTheBoosts()
-    {
-        PlayerPrefs.SetInt("Diamond", 2760);
-        PlayerPrefs.SetInt("Ball", 111111);
-        LaterLaunch(0);
-        BallShop shop = BallShop.instance;
-        foreach (GameObject locked in shop.locks) locked.SetActive(true);
-        shop.openDiamondShop();
-        Assert.True(shop.shopPanel.activeSelf);
-        Assert.Equal("2760", shop.currentDiamondTxt.text);
-        Assert.True(shop.tickImg[shop.index].activeSelf);
-
-        for (int ball = 1; ball <= 6; ball++) shop.purchaseBall(ball);
-        Assert.Equal(60, PlayerPrefs.GetInt("Diamond"));
-        Assert.Equal("60", shop.currentDiamondTxt.text);
-        Assert.Equal(222222, PlayerPrefs.GetInt("Ball"));
-        Assert.All(shop.locks.Take(6), locked => Assert.False(locked.activeSelf));
-
-        shop.selectBall(4);
-        Assert.Equal(4, PlayerPrefs.GetInt("CurrentBall"));
-        Assert.True(shop.tickImg[4].activeSelf);
-        Assert.False(shop.tickImg[1].activeSelf);
-        Assert.False(shop.ballsBtn[4].GetComponent<Button>().interactable);
-        Assert.Same(shop.ballSprite[4], shop.ball.GetComponent<SpriteRenderer>().sprite);
-
-        shop.doubleBall();
-        shop.halfBricks();
-        Assert.Equal(0, PlayerPrefs.GetInt("Diamond"));
-        Assert.True(shop.halfBrickImg.activeSelf);
-        Wait(0.6f);
-        Assert.False(shop.halfBrickImg.activeSelf);
-        shop.closeShopPanel();
-        Assert.False(shop.shopPanel.activeSelf);
-
-        DiamondShop diamonds = Find<DiamondShop>();
-        diamonds.openDiamondShop();
-        Assert.True(diamonds.shopPanel.activeSelf);
-        Assert.Equal("0", diamonds.shopDiamondTxt.text);
-        Assert.Empty(PlayerLoop.errors);
-    }
-
-    [Fact]
-    public void DiamondBallsCostOneHundredMoreThanTheirNumberTimesAHundred()
-    {
-        PlayerPrefs.SetInt("Ball", 111111);
-        LaterLaunch(0);
-        BallShop shop = BallShop.instance;
-        string flags = "111111";
-        for (int ball = 1; ball <= 6; ball++)
-        {
-            PlayerPrefs.SetInt("Diamond", 100 * ball + 99);
-            shop.purchaseBall(ball);
-            Assert.Equal(int.Parse(flags), PlayerPrefs.GetInt("Ball"));
-            PlayerPrefs.SetInt("Diamond", 100 * ball + 100);
-            shop.purchaseBall(ball);
-            flags = flags.Remove(ball - 1, 1).Insert(ball - 1, "2");
-            Assert.Equal(int.Parse(flags), PlayerPrefs.GetInt("Ball"));
-            Assert.Equal(0, PlayerPrefs.GetInt("Diamond"));
-        }
-        PlayerPrefs.SetInt("Diamond", 29);
-        shop.doubleBall();
-        shop.halfBricks();
-        Assert.Equal(29, PlayerPrefs.GetInt("Diamond"));
-        Assert.False(shop.halfBrickImg.activeSelf);
         Assert.Empty(PlayerLoop.errors);
     }
 

@@ -43,12 +43,31 @@ public class StartTests : GameTest
     [Fact]
     public void TapsReachButtonsAndTheQuitButtonEndsTheProgram()
     {
-        string printed = Start("show Rewards.joinPanel\nTopMenuManager openSetting\nshow TopMenuManager.settingPanel\nNoSuchObject press\nTopMenuManager quitGame\nshow Rewards.joinPanel\n");
+        PlayerPrefs.SetInt("Coins", 100);
+        string printed = Start("show Rewards.joinPanel\nTopMenuManager openSetting\nshow TopMenuManager.settingPanel\nNoSuchObject press\n"
+            + "ads on\nTopMenuManager getStar\nwait 3\nshow TopMenuManager.starTxt\nads off\nTopMenuManager getStar\nshow TopMenuManager.starPanelWarning\n"
+            + "slide TopMenuManager.soundSlider 2\nshow SoundMenager.modeUnlock\nSoundMenager PlaySound modeUnlock\nshow SoundMenager.modeUnlock\n"
+            + "slide TopMenuManager.musicSlider 2\nshow Music\nAchievementsScript checkAcheivement stars10\n"
+            + "BallsShopManager getBallPrice 100\nBallsShopManager purchaseBall 7\nwait 3\nTopMenuManager quitGame\nshow Rewards.joinPanel\n");
         Assert.Contains("Rewards.joinPanel: active", printed);
         Assert.Contains("TopMenuManager.settingPanel: active", printed);
         Assert.Contains("No object NoSuchObject", printed);
+        Assert.Contains("TopMenuManager.starTxt: active \"1\"", printed);
+        Assert.Contains("TopMenuManager.starPanelWarning: active", printed);
+        Assert.Contains("SoundMenager.modeUnlock: active volume 0.5 stopped", printed);
+        Assert.Contains("SoundMenager.modeUnlock: active volume 0.5 playing", printed);
+        Assert.Contains("Music: active volume 0.5 playing", printed);
+        Assert.Contains("ReportProgress ACHIEVEMENT_ID_STARS10", printed);
         Assert.Contains("Analytics GameOver", printed);
         Assert.Single(Regex.Matches(printed, "Rewards.joinPanel: active"));
+        Assert.Equal(2f, PlayerPrefs.GetFloat("Sound"));
+        Assert.Equal(7, PlayerPrefs.GetInt("CurrentBall"));
+
+        // Started again with coin ball 7 chosen.
+        PlayerLoop.Reset();
+        Relaunch();
+        Assert.DoesNotContain("Exception", Start(""));
+        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
