@@ -211,7 +211,7 @@ public class CreateLevel : MonoBehaviour
 
     public void deleteLevel()
     {
-        deleteMethod(PlayerPrefs.GetInt("LoadLevel"));
+        deleteMethod(PlayerPrefs.GetInt("Current"));
     }
 
     /// <summary>

@@ -126,6 +126,7 @@ public class LevelPortal : MonoBehaviour {
             Drag.instance.changeHurdleStartCell(currentPrefab.GetComponent<HurdlePrefab>().hurdlePosition, currentPrefab);
         }
         currentPrefab.SetActive(false);
+        activated.Remove(currentPrefab);
     }
     /// <summary>
     /// A level counts as saveable only when at least one "BallBrick" is among the placed objects;

@@ -38,7 +38,6 @@ public class LoadLevel : MonoBehaviour
     void openLevel()
     {
         int level = PlayerPrefs.GetInt("Current");
-        PlayerPrefs.SetInt("LoadLevel", level);
         CreateLevel.instance.loadLevel(level);
         List<Transform> grid = Drag.instance.gridList;
         int column = Drag.instance.column;

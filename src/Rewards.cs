@@ -161,7 +161,7 @@ public class Rewards : MonoBehaviour
             mainManager.instance.mainMenuAnimation(false);
             // A gap other than exactly one day, including a second launch on the same day, resets
             // the streak so the next day's launch gives day 1.
-            PlayerPrefs.SetInt("Day", 1);
+            PlayerPrefs.SetInt("Day", 0);
         }
 
     }

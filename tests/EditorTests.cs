@@ -85,7 +85,14 @@ public class EditorTests : GameTest
         Drag.instance.undoDrag();
         PlayerLoop.Frame();
         Assert.Equal("38 45 46 48 53 712", Filled());
-        Assert.Equal(4, GameObject.FindGameObjectsWithTag("Hurdle").Length + GameObject.FindGameObjectsWithTag("BallBrick").Length);
+        // The undone box is no piece any more: a tap on its anchor cell picks the square.
+        GameObject square = Piece("Hurdle", At(7, 12));
+        Touch(At(7, 12), At(7, 12));
+        Portal.dragScript.GetComponent<DragGameObject>().deletePrefab();
+        PlayerLoop.Frame();
+        Assert.True(square == null);
+        Assert.Equal("38 45 46 48 53", Filled());
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("Hurdle").Length + GameObject.FindGameObjectsWithTag("BallBrick").Length);
         Assert.Empty(PlayerLoop.errors);
     }
 
@@ -178,6 +185,9 @@ public class EditorTests : GameTest
     public void SavesANewLevelWarnsWithoutABrickAndUpdatesIt()
     {
         Editor();
+        // An undone brick is no brick of the level.
+        Drop("Brick5", 5, 3);
+        Drag.instance.undoDrag();
         Drop("Square", 6, 10);
         Portal.test();
         Assert.True(CreateLevel.instance.saveWarningTxt.activeSelf);
@@ -267,7 +277,6 @@ public class EditorTests : GameTest
         Assert.Equal(5, Portal.activated.Count);
         Assert.True(Portal.updateBtn.activeSelf);
         Assert.False(Portal.saveBtn.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("LoadLevel"));
         Assert.Equal(1, LevelManager.instance.backImgIndex);
         Assert.Same(LevelManager.instance.backgroundMat[1], LevelManager.instance.backgroundPlane.GetComponent<Renderer>().material);
         Assert.Empty(PlayerLoop.errors);
@@ -279,23 +288,25 @@ public class EditorTests : GameTest
         Editor();
         Drop("Brick1", 5, 3);
         Portal.test();
+
+        // The level on screen is deleted: here the new one saved from the opened level 1.
+        Relaunch();
+        Load("UnlimitedLevel", 1, 1);
         Portal.newLevel();
         Drop("Brick1", 5, 3);
         Portal.test();
-
-        Relaunch();
-        Load("UnlimitedLevel", 1, 1);
         CreateLevel.instance.deleteLevel();
         CreateLevel.instance.deleteLevel();
-        Assert.False(File.Exists(Data("1.txt")));
-        Assert.Equal(new List<int> { 2 }, Saved<List<int>>("LevelData.txt"));
+        Assert.False(File.Exists(Data("2.txt")));
+        Assert.True(File.Exists(Data("1.txt")));
+        Assert.Equal(new List<int> { 1 }, Saved<List<int>>("LevelData.txt"));
         Assert.Equal(1, PlayerPrefs.GetInt("TotalLevels"));
 
         Editor();
         Drop("Brick1", 5, 3);
         Portal.test();
         Assert.True(File.Exists(Data("3.txt")));
-        Assert.Equal(new List<int> { 2, 3 }, Saved<List<int>>("LevelData.txt"));
+        Assert.Equal(new List<int> { 1, 3 }, Saved<List<int>>("LevelData.txt"));
         Assert.Equal(2, PlayerPrefs.GetInt("TotalLevels"));
         Assert.Equal(3, PlayerPrefs.GetInt("CurrentLevelCount"));
         Assert.Empty(PlayerLoop.errors);

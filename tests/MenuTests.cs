@@ -101,6 +101,11 @@ public class MenuTests : GameTest
             LaterLaunch(gap, day: 4);
             Assert.False(Rewards.instance.dailyPanel.activeSelf);
             Assert.True(mainManager.instance.menuPanel.activeSelf);
+            // The next day's launch gives day 1.
+            PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-1)));
+            Relaunch();
+            Menu();
+            Assert.True(Rewards.instance.dailyRewardBtns[0].interactable);
             Assert.Equal(1, PlayerPrefs.GetInt("Day"));
         }
         Assert.Empty(PlayerLoop.errors);
