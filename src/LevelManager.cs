@@ -435,7 +435,6 @@ public class LevelManager : MonoBehaviour
 	void closeVideoWarning ()
 	{
 		videoWarning.SetActive (false);
-		isPause = false;
 		failVideoPanel.SetActive (false);
 		failVideoImg.SetActive (false);
 		//deactivate portals 
@@ -825,13 +824,14 @@ public class LevelManager : MonoBehaviour
 			isBgImg = false;
 		}
 
-		// The first tutorial levels return the game to Idle. Level 1 also restarts the swipe guide
-		// sound, which levelPause had stopped.
-		if ((mode == 4 && level == 1) || (mode == 2 && level == 1)) {
-			// Uses GameManager.Singlton here before the null check further down.
+		// Once in play, the first tutorial levels return the game to Idle. Level 1 also restarts the
+		// swipe guide sound, which levelPause had stopped, once its tutorial has started.
+		if (GameManager.Singlton != null && ((mode == 4 && level == 1) || (mode == 2 && level == 1))) {
 			GameManager.Singlton.state = GameManager.State.Idle;
-			Demo1.instance.swipeSound ();
-		} else if (mode == 4 && level == 2) {
+			if (Demo1.instance != null) {
+				Demo1.instance.swipeSound ();
+			}
+		} else if (GameManager.Singlton != null && mode == 4 && level == 2) {
 			GameManager.Singlton.state = GameManager.State.Idle;
 		}
 		if (GameManager.Singlton != null) {

@@ -68,11 +68,16 @@ public class Serializer : MonoBehaviour
         save.score = PlayerPrefs.GetInt("ProgressScore");
         save.totalBalls = balls;
         save.endLine = endLine;
+        save.brickXPos.AddRange(brixkX);
+        save.brickYPos.AddRange(brixkY);
+        save.brickZPos.AddRange(brixkZ);
+        save.brickVal.AddRange(brickVal);
+        save.brickLine.AddRange(brickLine);
+        save.brickNumber.AddRange(brickNumber);
 
-        // bestScore is read only in Start, so within one session it is compared against a value
-        // that may already be outdated.
         if (bestScore < save.score)
         {
+            bestScore = save.score;
             PlayerPrefs.SetInt("BestScore", save.score);
         }
 
@@ -112,8 +117,13 @@ public class Serializer : MonoBehaviour
             SaveProgress save = JsonUtility.FromJson<SaveProgress>(json);
 
 
-            // Loaded values are appended to the static lists, which are never cleared here, so a
-            // second load without clearing would duplicate every brick.
+            // The static lists are emptied first, so that a second load gives each brick once.
+            brixkX.Clear();
+            brixkY.Clear();
+            brixkZ.Clear();
+            brickVal.Clear();
+            brickLine.Clear();
+            brickNumber.Clear();
             foreach (float time in save.brickXPos)
             {
                 brixkX.Add(time);

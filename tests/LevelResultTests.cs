@@ -300,7 +300,8 @@ public class LevelResultTests : GameTest
         foreach (var (unity, interstitial, network, respawned) in new[] { (true, false, true, true), (false, true, true, true), (false, false, true, false), (true, true, false, false) })
         {
             Progress("", "", "", 0);
-            Level(2, 7);
+            Level(4, 7);
+            LoadDefinedLevel.instance.startGame();
             Fall();
             UnityEngine.Advertisements.Advertisement.ready = unity;
             admob.Admob.ready = interstitial;
@@ -311,7 +312,11 @@ public class LevelResultTests : GameTest
             Assert.False(Active(LM.videoWarning) || Active(LM.failVideoPanel));
             Assert.Equal(!respawned, Active(LM.failPanel));
             Assert.Equal(respawned ? "1" : "0", Fail.instance.turnTxt.text);
-            Wait(7);
+            // Only the respawned turn shoots: the fail panel takes no shot.
+            Swipe(Scenes.CellPosition(4, 8));
+            Wait(3);
+            Assert.Equal(respawned, Active(LM.winImage));
+            Wait(4);
             Assert.Equal(!respawned, Active(LM.failPanel));
         }
         Assert.Empty(PlayerLoop.errors);
@@ -427,6 +432,16 @@ public class LevelResultTests : GameTest
         Swipe(Scenes.CellPosition(4, 8));
         Wait(3);
         Assert.True(Active(LM.winImage));
+
+        // Before play, and before the swipe tutorial of the first levels has started.
+        Level(2, 1);
+        LM.levelPause();
+        LM.levelResume();
+        Level(4, 1);
+        LoadDefinedLevel.instance.startGame();
+        Wait(0.2f);
+        LM.levelPause();
+        LM.levelResume();
         Assert.Empty(PlayerLoop.errors);
     }
 

@@ -12,6 +12,16 @@ public class SaveAndEffectsTests : GameTest
         return script;
     }
 
+    static void ClearBricks()
+    {
+        Serializer.brixkX.Clear();
+        Serializer.brixkY.Clear();
+        Serializer.brixkZ.Clear();
+        Serializer.brickVal.Clear();
+        Serializer.brickLine.Clear();
+        Serializer.brickNumber.Clear();
+    }
+
     [Fact]
     public void SavedGameComesBackAfterARelaunch()
     {
@@ -20,14 +30,31 @@ public class SaveAndEffectsTests : GameTest
         Serializer.numberLine = 4;
         Serializer.balls = 12;
         Serializer.endLine = 9;
+        ClearBricks();
+        Serializer.brixkX.AddRange(new[] { 1f, 2f });
+        Serializer.brixkY.AddRange(new[] { 3f, 4f });
+        Serializer.brixkZ.AddRange(new[] { 0f, 0.5f });
+        Serializer.brickVal.AddRange(new[] { 5, 6 });
+        Serializer.brickLine.AddRange(new[] { 1, 2 });
+        Serializer.brickNumber.AddRange(new[] { 7, 8 });
         Add<Serializer>(new GameObject("Serializer")).SaveGame();
         Assert.Equal(55, PlayerPrefs.GetInt("BestScore"));
 
-        Serializer.numberLine = Serializer.balls = Serializer.endLine = Serializer.score = 0;
+        Serializer.numberLine = Serializer.balls = Serializer.endLine = Serializer.score = Serializer.totalBricks = 0;
         Serializer.isContinue = false;
+        ClearBricks();
+        // A second load gives the same bricks once.
+        Serializer.instance.LoadGame();
         Serializer.instance.LoadGame();
         Assert.True(Serializer.isContinue);
         Assert.Equal((55, 4, 12, 9), (Serializer.score, Serializer.numberLine, Serializer.balls, Serializer.endLine));
+        Assert.Equal(2, Serializer.totalBricks);
+        Assert.Equal(new[] { 1f, 2f }, Serializer.brixkX);
+        Assert.Equal(new[] { 3f, 4f }, Serializer.brixkY);
+        Assert.Equal(new[] { 0f, 0.5f }, Serializer.brixkZ);
+        Assert.Equal(new[] { 5, 6 }, Serializer.brickVal);
+        Assert.Equal(new[] { 1, 2 }, Serializer.brickLine);
+        Assert.Equal(new[] { 7, 8 }, Serializer.brickNumber);
         Assert.True(File.Exists(Path.Combine(dataPath, "gamesave.save")));
     }
 
@@ -39,27 +66,17 @@ public class SaveAndEffectsTests : GameTest
         Serializer serializer = Add<Serializer>(new GameObject("Serializer"));
         serializer.SaveGame();
         Assert.Equal(70, PlayerPrefs.GetInt("BestScore"));
+        // Nor does a lower score after a new best in the same session.
+        PlayerPrefs.SetInt("ProgressScore", 120);
+        serializer.SaveGame();
+        PlayerPrefs.SetInt("ProgressScore", 100);
+        serializer.SaveGame();
+        Assert.Equal(120, PlayerPrefs.GetInt("BestScore"));
 
         File.Delete(Path.Combine(dataPath, "gamesave.save"));
         Serializer.isContinue = true;
         serializer.LoadGame();
         Assert.False(Serializer.isContinue);
-    }
-
-    [Fact]
-    public void SavedBricksAreAddedToTheLists()
-    {
-        var save = new SaveProgress();
-        save.brickXPos.AddRange(new[] { 1f, 2f });
-        save.brickYPos.AddRange(new[] { 3f, 4f });
-        save.brickVal.AddRange(new[] { 5, 6 });
-        File.WriteAllText(Path.Combine(dataPath, "gamesave.save"), JsonUtility.ToJson(save));
-        Serializer.brixkX.Clear();
-        Serializer.brickVal.Clear();
-        Add<Serializer>(new GameObject("Serializer")).LoadGame();
-        Assert.Equal(new[] { 1f, 2f }, Serializer.brixkX);
-        Assert.Equal(new[] { 5, 6 }, Serializer.brickVal);
-        Assert.Equal(2, Serializer.totalBricks);
     }
 
     [Fact]
