@@ -191,8 +191,9 @@ public class BricksDemo1 : MonoBehaviour
 
     IEnumerator closeWarningStuff()
     {
+        int index = moveIndex;
         yield return new WaitForSeconds(1.5f);
-        boxArrows[moveIndex].SetActive(false);
+        boxArrows[index].SetActive(false);
         warningText.SetActive(false);
     }
 

@@ -184,8 +184,9 @@ public class CustomDemo : MonoBehaviour
 
     IEnumerator closeWarningStuff()
     {
+        int index = moveIndex;
         yield return new WaitForSeconds(1.5f);
-        boxArrows[moveIndex].SetActive(false);
+        boxArrows[index].SetActive(false);
         warningText.SetActive(false);
     }
 
@@ -199,13 +200,10 @@ public class CustomDemo : MonoBehaviour
         startRoutine();
     }
 
-    /// <summary>
-    /// Unlike hurdle1Pressed, the arrow-2 loop is not stopped here; only the arrow object is
-    /// hidden.
-    /// </summary>
     public void hurdle2Pressed()
     {
         arrow2Hurdle.SetActive(false);
+        StopCoroutine(arrowAnim);
         objectsToActive[moveIndex].SetActive(false);
         boxes[moveIndex].SetActive(true);
         currentSlider = sliders[moveIndex];

@@ -398,7 +398,10 @@ public class DefinedDemo2 : MonoBehaviour
     /// </summary>
     public void BallAnim(int ball, GameObject mainBall)
     {
-        ballY = mainBall.transform.position.y;
+        if (ballAnimRoutine == null)
+        {
+            ballY = mainBall.transform.position.y;
+        }
         if (ball == 1)
         {
             if (ballAnimRoutine == null)

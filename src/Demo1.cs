@@ -294,9 +294,10 @@ public class Demo1 : MonoBehaviour
             GameManager.Singlton.demo1Appreciation();
             isWin = true;
             slider.gameObject.SetActive(false);
-            // Assumes sliderAnim is running here; if stopAnim already nulled it, StopCoroutine
-            // gets null.
-            StopCoroutine(sliderAnim);
+            if (sliderAnim != null)
+            {
+                StopCoroutine(sliderAnim);
+            }
             sliderAnim = null;
             if(mode == 4)
             {

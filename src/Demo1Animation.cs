@@ -130,12 +130,12 @@ public class Demo1Animation : MonoBehaviour {
         if(ballReached < balls.Count)
         { 
             ballReached++;
-        }
-        // Only the call that brings the count to balls.Count starts the final step.
-        if(ballReached == balls.Count)
-        {
-            animIndex = 4;
-            StartCoroutine(animationRoutine());
+            // Only the call that brings the count to balls.Count starts the final step.
+            if(ballReached == balls.Count)
+            {
+                animIndex = 4;
+                StartCoroutine(animationRoutine());
+            }
         }
     }
 

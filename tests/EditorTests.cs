@@ -321,6 +321,9 @@ public class EditorTests : GameTest
         Assert.True(CustomDemo.instance.warningText.activeSelf);
         Assert.Equal("", Filled());
         DropItem(Named("Brick1"), new Vector3(-2.625f, 1.5f, 0));
+        // The warning's arrow closes after 1.5 s, though the step moved on before.
+        Wait(1.5f);
+        Assert.False(CustomDemo.instance.boxArrows[0].activeSelf);
         DropItem(Named("Brick3"), new Vector3(1.125f, 1.5f, 0));
         Portal.clickCustomDemoHurdle("Rectangle");
         Assert.True(Portal.rectHurdleList.activeSelf);

@@ -292,6 +292,9 @@ public class NumberedLevelTests : GameTest
         DropItem(items[1], Scenes.CellPosition(5, 8));
         Assert.True(demo.startBtn.activeSelf);
         Assert.True(demo.arrowsGamePlay.activeSelf);
+        // The warning's arrow closes after 1.5 s, though the step moved on before.
+        Wait(1.5f);
+        Assert.False(demo.boxArrows[1].activeSelf);
         // The start button starts the level and hands over to the swipe tutorial.
         LoadDefinedLevel.instance.startGame();
         demo.deactiveStartArrow();
