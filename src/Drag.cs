@@ -14,6 +14,7 @@ public class Drag : MonoBehaviour {
 	private bool undoEnable;
 	public static bool isGameArea;
 	private GameObject currentSelected;
+	private GameObject undoSelected;		// the UI of the last drop that placed a piece
 	private Vector3 currentPos = Vector3.zero;
 	private Vector3 draggedPos = Vector3.zero;
 	private Vector3 currentGridPos = Vector3.zero;
@@ -104,6 +105,7 @@ public class Drag : MonoBehaviour {
 			} else {		//right area
 				SoundMenager.Singlton.PlaySound (SoundGame.rightArea);
 				undoEnable = true;
+				undoSelected = currentSelected;
 				if (currentSelected.tag == "Brick") {
 					// By this point draggedPos has been snapped to the centre of the chosen cell,
 					// so the prefab spawns on the grid rather than at the raw pointer.
@@ -584,12 +586,12 @@ public class Drag : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the most recent UI drop can be undone, and only once, because undoEnable is cleared
-	/// after use.
+	/// Only the most recent UI drop that placed a piece can be undone, and only once, because
+	/// undoEnable is cleared after use; a refused drop in between is passed over.
 	/// </summary>
 	public void undoDrag() {
 		if (undoEnable) {
-			currentSelected.SetActive (true);
+			undoSelected.SetActive (true);
 			LevelPortal.instance.deactivatePrefab ();
 			undoEnable = false;
 		}

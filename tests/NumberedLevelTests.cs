@@ -194,7 +194,13 @@ public class NumberedLevelTests : GameTest
         portal.clickHurdleOption("Rectangle");
         DropItem(rect, Scenes.CellPosition(6, 4));
         portal.clickHurdleOption("Square");
+        // Undo after a refused drop takes back the rectangle, whose item shows again.
+        DropItem(square, Scenes.CellPosition(6, 5));
+        Drag.instance.undoDrag();
+        Assert.True(rect.activeSelf);
         DropItem(square, Scenes.CellPosition(6, 10));
+        portal.clickHurdleOption("Rectangle");
+        DropItem(rect, Scenes.CellPosition(6, 4));
         Assert.False(rect.activeSelf);
         Assert.False(square.activeSelf);
         Assert.Equal(new[] { "Filled", "Filled", "Filled" }, new[] { Cell(6, 4), Cell(6, 5), Cell(6, 10) }.Select(c => c.tag));
