@@ -651,9 +651,8 @@ public class LevelPortal : MonoBehaviour {
             {
                 LoadDefinedLevel.instance.closeLeftBtnAnimation();
             }
-            // The coroutine handle is kept so leftRelease can stop it. Only the first step is
-            // held, though: each later step is started from inside leftBall, so the loop actually
-            // ends through isleftClick going false.
+            // The coroutine handle is kept so leftRelease can stop it; leftBall keeps it on the
+            // step that is waiting, so a press right after a release starts the only loop.
             leftRoutineBall = StartCoroutine(leftBall());
         }
     }
@@ -728,9 +727,9 @@ public class LevelPortal : MonoBehaviour {
         {
             SoundMenager.Singlton.PlaySound(SoundGame.ballMove);
             yield return new WaitForSeconds(0.1f);
-            // Each step starts a new coroutine instead of looping, so the handle kept in
-            // leftRoutineBall covers only the first step.
-            StartCoroutine(leftBall());
+            // Each step starts a new coroutine instead of looping, and its handle replaces the one
+            // kept in leftRoutineBall.
+            leftRoutineBall = StartCoroutine(leftBall());
         }
         if(mode == 4 && level == 2)
         {
@@ -762,7 +761,7 @@ public class LevelPortal : MonoBehaviour {
         {
             SoundMenager.Singlton.PlaySound(SoundGame.ballMove);
             yield return new WaitForSeconds(0.1f);
-            StartCoroutine(rightBall());
+            rightRoutineBall = StartCoroutine(rightBall());
         }
         if (mode == 4 && level == 2)
         {

@@ -226,6 +226,14 @@ public class ShooterTests : GameTest
         Assert.Equal(Ball.position, GameManager.endBallPos);
         Wait(0.5f);
         Assert.Equal(x, Ball.position.x);
+        // Let go and pressed again at once, it keeps its pace: 0.2 each 0.1 s.
+        portal.leftClick();
+        Wait(0.15f);
+        portal.leftRelease();
+        portal.leftClick();
+        Wait(0.35f);
+        portal.leftRelease();
+        Assert.InRange(x - Ball.position.x, 1.1f, 1.3f);
 
         portal.leftClick();
         Wait(4);
