@@ -369,6 +369,7 @@ public class LevelPortal : MonoBehaviour {
   
         GameObject instantiateGameObj;
         GameObject instantiateGameObj1;
+        float screenRatio = Camera.main.aspect / 1.6f;
         foreach (GameObject block in GameObject.FindGameObjectsWithTag("BallBrick"))
         {
             // Played bricks are destroyed and rebuilt from the snapshot, because hits during play
@@ -389,8 +390,9 @@ public class LevelPortal : MonoBehaviour {
         }
         particles.Clear();
         // Each rebuilt brick is placed on the centre of its stored grid cell, so brickPosition
-        // must be a valid index into gridList. In mode 3 rebuilt bricks are not added to
-        // activated.
+        // must be a valid index into gridList. Bricks placed in the editor get the aspect scale of
+        // activatePrefab again; in mode 3, whose bricks the scene holds, rebuilt bricks keep the
+        // prefab size and are not added to activated.
         for (int i = 0; i < activatedBrick.Count; i++)
         {
             instantiateGameObj = Instantiate(brick);
@@ -399,6 +401,7 @@ public class LevelPortal : MonoBehaviour {
             instantiateGameObj.transform.position = Drag.instance.gridList[activatedBrick[i].brickPosition].transform.position;
             if (mode != 3)
             {
+                instantiateGameObj.transform.localScale = new Vector3(instantiateGameObj.transform.localScale.x * screenRatio, instantiateGameObj.transform.localScale.y * screenRatio, 1f);
                 activated.Add(instantiateGameObj);
             }
         }
@@ -411,6 +414,7 @@ public class LevelPortal : MonoBehaviour {
                 instantiateGameObj1 = Instantiate(life);
                 instantiateGameObj1.GetComponent<HurdlePrefab>().hurdlePosition = activatedLife[i].hurdlePosition;
                 instantiateGameObj1.transform.position = Drag.instance.gridList[activatedLife[i].hurdlePosition].transform.position;
+                instantiateGameObj1.transform.localScale = new Vector3(instantiateGameObj1.transform.localScale.x * screenRatio, instantiateGameObj1.transform.localScale.y * screenRatio, 1f);
                 activated.Add(instantiateGameObj1);
             }
         }

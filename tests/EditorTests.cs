@@ -226,7 +226,10 @@ public class EditorTests : GameTest
     public void TestPlaysEditsBackWithTheBrickCountsStartsANewLevelAndKeepsTheBackground()
     {
         Editor();
+        // A screen wider than 1.6: pieces are placed, and rebuilt, at 1.25 times their size.
+        Camera.main.aspect = 2;
         Drop("Brick10", 3, 8);
+        Drop("LifeItem", 6, 5);
         LevelManager.instance.changeBackground();
         Portal.test();
         Assert.False(Portal.levelMaker.activeSelf);
@@ -242,7 +245,9 @@ public class EditorTests : GameTest
         Assert.True(Portal.levelMaker.activeSelf);
         Assert.False(Portal.gameManager.activeSelf);
         Assert.Equal("10", Label(Piece("BallBrick", At(3, 8))));
-        Assert.Equal("38", Filled());
+        Assert.Equal(new Vector3(1.25f, 1.25f, 1), Piece("BallBrick", At(3, 8)).transform.localScale);
+        Assert.Equal(new Vector3(1.25f, 1.25f, 1), Piece("Life", At(6, 5)).transform.localScale);
+        Assert.Equal("38 65", Filled());
         Assert.Equal(1, Saved<LevelProgress>("1.txt").backgroundIndex);
 
         Portal.newLevel();
