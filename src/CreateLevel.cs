@@ -249,7 +249,7 @@ public class CreateLevel : MonoBehaviour
         if (File.Exists(path))
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream file = File.Open(path, FileMode.Open);
+            using FileStream file = File.Open(path, FileMode.Open);
 
             LevelProgress data = (LevelProgress)formatter.Deserialize(file);
             file.Close();

@@ -327,6 +327,7 @@ public class LevelPortal : MonoBehaviour {
             gridItem1.gameObject.SetActive(true);
         }
         activated.Clear();
+        hurdlesCollider.Clear();
         brickCount.Clear();
         activatedBrick.Clear();
         activatedLife.Clear();
