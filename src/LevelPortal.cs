@@ -127,6 +127,16 @@ public class LevelPortal : MonoBehaviour {
         }
         currentPrefab.SetActive(false);
         activated.Remove(currentPrefab);
+        if (mode == 3)
+        {
+            // The undone hurdle leaves HurdlesCondition's lists too, with its UI kept in step.
+            int index = HurdlesCondition.instance.activatedHurdlePrefab.IndexOf(currentPrefab);
+            if (index > -1)
+            {
+                HurdlesCondition.instance.activatedHurdlePrefab.RemoveAt(index);
+                HurdlesCondition.instance.deactivatedUI.RemoveAt(index);
+            }
+        }
     }
     /// <summary>
     /// A level counts as saveable only when at least one "BallBrick" is among the placed objects;

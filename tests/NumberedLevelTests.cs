@@ -570,6 +570,9 @@ public class NumberedLevelTests : GameTest
             Hurdles(p);
         });
         GameObject rect = Named("RectRight"), square = Named("Square");
+        // An undone hurdle is no placed one, though named as the rectangle will be.
+        DropItem(square, Scenes.CellPosition(5, 10));
+        Drag.instance.undoDrag();
         DropItem(square, Scenes.CellPosition(6, 10));
         LoadDefinedLevel.instance.startGame();
         portal.editLevel();
