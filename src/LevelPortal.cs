@@ -127,6 +127,16 @@ public class LevelPortal : MonoBehaviour {
         }
         currentPrefab.SetActive(false);
         activated.Remove(currentPrefab);
+        if (mode == 3)
+        {
+            // The undone hurdle leaves HurdlesCondition's lists too, with its UI kept in step.
+            int index = HurdlesCondition.instance.activatedHurdlePrefab.IndexOf(currentPrefab);
+            if (index > -1)
+            {
+                HurdlesCondition.instance.activatedHurdlePrefab.RemoveAt(index);
+                HurdlesCondition.instance.deactivatedUI.RemoveAt(index);
+            }
+        }
     }
     /// <summary>
     /// A level counts as saveable only when at least one "BallBrick" is among the placed objects;
@@ -327,6 +337,7 @@ public class LevelPortal : MonoBehaviour {
             gridItem1.gameObject.SetActive(true);
         }
         activated.Clear();
+        hurdlesCollider.Clear();
         brickCount.Clear();
         activatedBrick.Clear();
         activatedLife.Clear();
@@ -369,6 +380,7 @@ public class LevelPortal : MonoBehaviour {
   
         GameObject instantiateGameObj;
         GameObject instantiateGameObj1;
+        float screenRatio = Camera.main.aspect / 1.6f;
         foreach (GameObject block in GameObject.FindGameObjectsWithTag("BallBrick"))
         {
             // Played bricks are destroyed and rebuilt from the snapshot, because hits during play
@@ -389,8 +401,9 @@ public class LevelPortal : MonoBehaviour {
         }
         particles.Clear();
         // Each rebuilt brick is placed on the centre of its stored grid cell, so brickPosition
-        // must be a valid index into gridList. In mode 3 rebuilt bricks are not added to
-        // activated.
+        // must be a valid index into gridList. Bricks placed in the editor get the aspect scale of
+        // activatePrefab again; in mode 3, whose bricks the scene holds, rebuilt bricks keep the
+        // prefab size and are not added to activated.
         for (int i = 0; i < activatedBrick.Count; i++)
         {
             instantiateGameObj = Instantiate(brick);
@@ -399,6 +412,7 @@ public class LevelPortal : MonoBehaviour {
             instantiateGameObj.transform.position = Drag.instance.gridList[activatedBrick[i].brickPosition].transform.position;
             if (mode != 3)
             {
+                instantiateGameObj.transform.localScale = new Vector3(instantiateGameObj.transform.localScale.x * screenRatio, instantiateGameObj.transform.localScale.y * screenRatio, 1f);
                 activated.Add(instantiateGameObj);
             }
         }
@@ -411,6 +425,7 @@ public class LevelPortal : MonoBehaviour {
                 instantiateGameObj1 = Instantiate(life);
                 instantiateGameObj1.GetComponent<HurdlePrefab>().hurdlePosition = activatedLife[i].hurdlePosition;
                 instantiateGameObj1.transform.position = Drag.instance.gridList[activatedLife[i].hurdlePosition].transform.position;
+                instantiateGameObj1.transform.localScale = new Vector3(instantiateGameObj1.transform.localScale.x * screenRatio, instantiateGameObj1.transform.localScale.y * screenRatio, 1f);
                 activated.Add(instantiateGameObj1);
             }
         }
@@ -651,9 +666,8 @@ public class LevelPortal : MonoBehaviour {
             {
                 LoadDefinedLevel.instance.closeLeftBtnAnimation();
             }
-            // The coroutine handle is kept so leftRelease can stop it. Only the first step is
-            // held, though: each later step is started from inside leftBall, so the loop actually
-            // ends through isleftClick going false.
+            // The coroutine handle is kept so leftRelease can stop it; leftBall keeps it on the
+            // step that is waiting, so a press right after a release starts the only loop.
             leftRoutineBall = StartCoroutine(leftBall());
         }
     }
@@ -728,9 +742,9 @@ public class LevelPortal : MonoBehaviour {
         {
             SoundMenager.Singlton.PlaySound(SoundGame.ballMove);
             yield return new WaitForSeconds(0.1f);
-            // Each step starts a new coroutine instead of looping, so the handle kept in
-            // leftRoutineBall covers only the first step.
-            StartCoroutine(leftBall());
+            // Each step starts a new coroutine instead of looping, and its handle replaces the one
+            // kept in leftRoutineBall.
+            leftRoutineBall = StartCoroutine(leftBall());
         }
         if(mode == 4 && level == 2)
         {
@@ -762,7 +776,7 @@ public class LevelPortal : MonoBehaviour {
         {
             SoundMenager.Singlton.PlaySound(SoundGame.ballMove);
             yield return new WaitForSeconds(0.1f);
-            StartCoroutine(rightBall());
+            rightRoutineBall = StartCoroutine(rightBall());
         }
         if (mode == 4 && level == 2)
         {
