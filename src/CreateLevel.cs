@@ -118,7 +118,7 @@ public class CreateLevel : MonoBehaviour
             }
             else
             {
-                FileStream file2 = File.Open(Application.persistentDataPath + "/LevelData.txt", FileMode.Open);
+                using FileStream file2 = File.Open(Application.persistentDataPath + "/LevelData.txt", FileMode.Open);
                 levelName = (List<int>)formatter2.Deserialize(file2);
                 levelName.Add(currentLevel);
                 file2.Close();
@@ -228,7 +228,7 @@ public class CreateLevel : MonoBehaviour
             PlayerPrefs.SetInt("TotalLevels", totalLevels);
 
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/LevelData.txt", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/LevelData.txt", FileMode.Open);
             levelName = (List<int>)formatter.Deserialize(file);
             int index = levelName.IndexOf(levelNumber);
             if (index > -1)

@@ -106,7 +106,7 @@ public class mainManager : MonoBehaviour
         {
             return;
         }
-        FileStream file = File.Open(path, FileMode.Open);
+        using FileStream file = File.Open(path, FileMode.Open);
         List<int> levels = (List<int>)new BinaryFormatter().Deserialize(file);
         file.Close();
         foreach (int level in levels)
