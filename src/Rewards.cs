@@ -122,9 +122,9 @@ public class Rewards : MonoBehaviour
         //подсчитываем, сколько дней прошло с предыдущего запуска
 
         string lastdate = PlayerPrefs.GetString("PlayDate");
-        // The date is parsed with the current culture, the same way it was written, so a change of
-        // device locale between runs can make this parse fail.
-        DateTime oldDate = Convert.ToDateTime(lastdate);
+        // The date is parsed with the current culture, the same way it was written. A date that does
+        // not parse, none stored or one written under another device locale, breaks the streak.
+        DateTime.TryParse(lastdate, out DateTime oldDate);
 
         DateTime newDate = DateTime.Now;
 
@@ -133,11 +133,11 @@ public class Rewards : MonoBehaviour
         // now.
         PlayerPrefs.SetString("PlayDate", date);
 
-        TimeSpan dateDifference = newDate.Subtract(oldDate);
+        TimeSpan dateDifference = newDate.Date.Subtract(oldDate.Date);
 
         day = PlayerPrefs.GetInt("Day");
-        // TimeSpan.Days counts whole 24-hour periods, not calendar days. Playing at 22:00 and then
-        // at 08:00 the next day gives 0 days and breaks the streak.
+        // The gap is counted in calendar days, so playing at 22:00 and then at 08:00 the next day
+        // goes on with the streak.
         if (dateDifference.Days == 1)
         {
             day++;
@@ -159,9 +159,12 @@ public class Rewards : MonoBehaviour
         {
             // если запуск не первый, то выводи старое меню
             mainManager.instance.mainMenuAnimation(false);
-            // A gap other than exactly one day, including a second launch on the same day, resets
-            // the streak so the next day's launch gives day 1.
-            PlayerPrefs.SetInt("Day", 0);
+            // A second launch on the same day keeps the streak. Any other gap resets it so the next
+            // day's launch gives day 1.
+            if (dateDifference.Days != 0)
+            {
+                PlayerPrefs.SetInt("Day", 0);
+            }
         }
 
     }

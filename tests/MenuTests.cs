@@ -82,7 +82,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void StreakGoesOnAfterExactlyOneDayAndRestartsAfterAnyOtherGap()
+    public void StreakGoesOnTheNextDayHoldsTheSameDayAndRestartsAfterAGap()
     {
         LaterLaunch(1, day: 3);
         Assert.True(Rewards.instance.dailyPanel.activeSelf);
@@ -96,9 +96,21 @@ public class MenuTests : GameTest
         Assert.True(Rewards.instance.dailyRewardBtns[0].interactable);
         Assert.Equal(1, PlayerPrefs.GetInt("Day"));
 
-        foreach (int gap in new[] { 0, 2 })
+        // A second launch on the same day keeps the streak; a play a second before midnight was
+        // yesterday's.
+        LaterLaunch(0, day: 4);
+        Assert.True(mainManager.instance.menuPanel.activeSelf);
+        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Today.AddSeconds(-1)));
+        Relaunch();
+        Menu();
+        Assert.Equal(5, PlayerPrefs.GetInt("Day"));
+
+        // Two days ago, or no date stored, breaks it.
+        foreach (string played in new[] { Convert.ToString(DateTime.Now.AddDays(-2)), "" })
         {
-            LaterLaunch(gap, day: 4);
+            PlayerPrefs.SetString("PlayDate", played);
+            Relaunch();
+            Menu();
             Assert.False(Rewards.instance.dailyPanel.activeSelf);
             Assert.True(mainManager.instance.menuPanel.activeSelf);
             // The next day's launch gives day 1.
