@@ -250,7 +250,8 @@ public class Rewards : MonoBehaviour
 
         }
 
-        // Clearing the handle tells closeDailyReward that no animation is still running.
+        // Clearing the handle tells closeDailyReward and getDailyReward that no animation is still
+        // running.
         dailyCoinRoutine = null;
     }
 
@@ -262,6 +263,7 @@ public class Rewards : MonoBehaviour
         if (dailyCoinRoutine != null)
         {
             StopCoroutine(dailyCoinRoutine);
+            dailyCoinRoutine = null;
             dailyCoinAnim.SetActive(false);
         }
         dailyPanel.SetActive(false);
@@ -272,6 +274,11 @@ public class Rewards : MonoBehaviour
 
     public void getDailyReward(int reward)//передаём награду за каждый из дней
     {
+        // A tap while the coins still count gives nothing more.
+        if (dailyCoinRoutine != null)
+        {
+            return;
+        }
         SoundMenager.Singlton.PlaySound(SoundGame.joinReward);
         dailyRewardBtns[day-1].GetComponent<DOTweenAnimation>().DOKill();
 

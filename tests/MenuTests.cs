@@ -73,6 +73,9 @@ public class MenuTests : GameTest
         Assert.False(mainManager.instance.menuPanel.activeSelf);
 
         rewards.getDailyReward(50);
+        // A second tap while the coins count gives nothing more.
+        Wait(0.5f);
+        rewards.getDailyReward(50);
         Wait(2.5f);
         Assert.Equal(150, PlayerPrefs.GetInt("Coins"));
         Assert.Equal("150", TopMenuManager.instance.coinTxt.text);
