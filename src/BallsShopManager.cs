@@ -111,8 +111,8 @@ public class BallsShopManager : MonoBehaviour
     {
         SoundMenager.Singlton.PlaySound(SoundGame.click1);
         ballIndex = index;
-        // While paused, time is set to 1 so the 0.1 s Invoke can fire. selectBall sets it back to
-        // 0.001.
+        // While paused, time is set to 1 so the 0.1 s Invoke can fire. selectBall, or unlockBall
+        // when the coins fall short, sets it back to 0.001.
         if (Time.timeScale >= 1)
         {
             isPause = false;
@@ -213,6 +213,11 @@ public class BallsShopManager : MonoBehaviour
             TopMenuManager.instance.openDoubleCoinPanel();
             // Marks that the coin panel was opened from the ball shop.
             isBackBallPanel = true;
+            if (isPause)
+            {
+                Time.timeScale = 0.001f;
+                isPause = false;
+            }
         }
 
     }

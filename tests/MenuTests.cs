@@ -160,10 +160,13 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentBall"));
         Assert.Equal(20, PlayerPrefs.GetInt("Coins"));
 
+        // Paused, a ball short of coins leaves the game paused.
+        Time.timeScale = 0.001f;
         shop.getBallPrice(100);
         shop.purchaseBall(2);
         Wait(0.5f);
         Assert.True(top.doubleCoinPanel.activeSelf);
+        Assert.Equal(0.001f, Time.timeScale);
         Assert.Equal("2121111", PlayerPrefs.GetString("UnlockedBalls"));
         top.closeDoubleCoinPanel();
         Assert.False(top.doubleCoinPanel.activeSelf);
