@@ -47,21 +47,21 @@ public class DailyReward : MonoBehaviour
     }
 
     /// <summary>
-    /// The streak goes on only when exactly one whole day (24 to 48 hours) has passed; any other
-    /// gap, including the same day, resets it to day 1 without showing the panel.
+    /// The streak goes on when the last play was on the calendar day before, and holds on the same
+    /// day; any other gap resets it to day 1 without showing the panel.
     /// </summary>
     public void dailyRewardd()
     {
         currentDiamond = PlayerPrefs.GetInt("Diamond");
         string lastPlayDate = PlayerPrefs.GetString("PlayDate");
-        // The date is stored and parsed with the device's current culture; a changed locale can
-        // make parsing fail.
-        DateTime lastPlay = Convert.ToDateTime(lastPlayDate);
+        // The date is stored and parsed with the device's current culture; a date that does not
+        // parse, none stored or one written under another locale, breaks the streak.
+        DateTime.TryParse(lastPlayDate, out DateTime lastPlay);
         DateTime newPlay = DateTime.Now;
         string newStringDate = Convert.ToString(newPlay);
         PlayerPrefs.SetString("PlayDate", newStringDate);
         day = PlayerPrefs.GetInt("Day");
-        TimeSpan dateSpan = newPlay - lastPlay;
+        TimeSpan dateSpan = newPlay.Date - lastPlay.Date;
         if (dateSpan.Days == 1)
         {
             day += 1;
@@ -73,7 +73,7 @@ public class DailyReward : MonoBehaviour
             PlayerPrefs.SetInt("Day", day);
             showDailyReward();
         }
-        else
+        else if (dateSpan.Days != 0)
         {
             PlayerPrefs.SetInt("Day", 1);
         }
