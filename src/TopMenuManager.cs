@@ -464,8 +464,8 @@ public class TopMenuManager : MonoBehaviour
 
             else if (Admob.Instance().isInterstitialReady())
             {
-                // The flag is reset before each show and set on the first close. This gives one
-                // reward per shown ad even when the handler has been added on earlier shows too.
+                // The flag is reset before each show and set on the first close, so a shown ad gives
+                // one reward. The handler takes itself off when its ad closes.
                 isStarRewardCall = false;
                 Admob.Instance().showInterstitial();
                 Admob.Instance().interstitialEventHandler += interstitialHandlerStar;
@@ -767,6 +767,7 @@ public class TopMenuManager : MonoBehaviour
     {
         if (eventName == AdmobEvent.onAdClosed)
         {
+            Admob.Instance().interstitialEventHandler -= interstitialHandler;
             if (!isInappRewardCall)
             {
                 isInappRewardCall = true;
@@ -803,6 +804,7 @@ public class TopMenuManager : MonoBehaviour
     {
         if (eventName == AdmobEvent.onAdClosed)
         {
+            Admob.Instance().interstitialEventHandler -= interstitialHandlerCoin;
             if (!isDoubleRewardCall)
             {
                 isDoubleRewardCall = true;
@@ -838,6 +840,7 @@ public class TopMenuManager : MonoBehaviour
     {
         if (eventName == AdmobEvent.onAdClosed)
         {
+            Admob.Instance().interstitialEventHandler -= interstitialHandlerStar;
             if (!isStarRewardCall)
             {
                 isStarRewardCall = true;
