@@ -73,6 +73,9 @@ public class MenuTests : GameTest
         Assert.False(mainManager.instance.menuPanel.activeSelf);
 
         rewards.getDailyReward(50);
+        // A second tap while the coins count gives nothing more.
+        Wait(0.5f);
+        rewards.getDailyReward(50);
         Wait(2.5f);
         Assert.Equal(150, PlayerPrefs.GetInt("Coins"));
         Assert.Equal("150", TopMenuManager.instance.coinTxt.text);
@@ -82,7 +85,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void StreakGoesOnAfterExactlyOneDayAndRestartsAfterAnyOtherGap()
+    public void StreakGoesOnTheNextDayHoldsTheSameDayAndRestartsAfterAGap()
     {
         LaterLaunch(1, day: 3);
         Assert.True(Rewards.instance.dailyPanel.activeSelf);
@@ -96,9 +99,21 @@ public class MenuTests : GameTest
         Assert.True(Rewards.instance.dailyRewardBtns[0].interactable);
         Assert.Equal(1, PlayerPrefs.GetInt("Day"));
 
-        foreach (int gap in new[] { 0, 2 })
+        // A second launch on the same day keeps the streak; a play a second before midnight was
+        // yesterday's.
+        LaterLaunch(0, day: 4);
+        Assert.True(mainManager.instance.menuPanel.activeSelf);
+        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Today.AddSeconds(-1)));
+        Relaunch();
+        Menu();
+        Assert.Equal(5, PlayerPrefs.GetInt("Day"));
+
+        // Two days ago, or no date stored, breaks it.
+        foreach (string played in new[] { Convert.ToString(DateTime.Now.AddDays(-2)), "" })
         {
-            LaterLaunch(gap, day: 4);
+            PlayerPrefs.SetString("PlayDate", played);
+            Relaunch();
+            Menu();
             Assert.False(Rewards.instance.dailyPanel.activeSelf);
             Assert.True(mainManager.instance.menuPanel.activeSelf);
             // The next day's launch gives day 1.
@@ -145,10 +160,13 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentBall"));
         Assert.Equal(20, PlayerPrefs.GetInt("Coins"));
 
+        // Paused, a ball short of coins leaves the game paused.
+        Time.timeScale = 0.001f;
         shop.getBallPrice(100);
         shop.purchaseBall(2);
         Wait(0.5f);
         Assert.True(top.doubleCoinPanel.activeSelf);
+        Assert.Equal(0.001f, Time.timeScale);
         Assert.Equal("2121111", PlayerPrefs.GetString("UnlockedBalls"));
         top.closeDoubleCoinPanel();
         Assert.False(top.doubleCoinPanel.activeSelf);
