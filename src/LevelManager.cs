@@ -849,14 +849,13 @@ public class LevelManager : MonoBehaviour
 	{
 		SoundMenager.Singlton.PlaySound (SoundGame.click1);
 
-		isLevelSkiped = true;
 		// Holds the respawn countdown while the skip or warning panel is up.
 		// closeSkipLevelWarningPanel releases it.
 		respawnPause = true;
 
 		int coins = PlayerPrefs.GetInt ("Coins");
 		if (coins >= 250) {
-			
+			isLevelSkiped = true;
 
 			// These locals hide the fields of the same name inside this block. The analytics code
 			// after the block uses the fields.
@@ -931,9 +930,10 @@ public class LevelManager : MonoBehaviour
 			// not enough coins
 			failVideoImg.SetActive (false);
 			showSkipLevelWarning ();	
-
+			// Nothing was skipped, so nothing below is reported or granted.
+			return;
 		}
-		// Sends LevelSkip and LevelComplete even when the skip was refused for lack of coins.
+		// Sends LevelSkip and LevelComplete only for a skip paid for.
 		string currentLevel = string.Empty;
 		if (mode == 4) {
 			currentLevel = "1" + level;
