@@ -1487,9 +1487,9 @@ public class LevelManager : MonoBehaviour
 	void giveStars(int level,int mode){
 		string tempModeName=null;
 		char[] tempArray;
-		// Precedence: a skip starts the count at 0. A respawn then forces 1. Otherwise, unless
-		// skipped, the shot count sets it: 1 or 2 shots give 3 stars, and 3 or more shots give 2.
-		// With zero shots the earlier value stays.
+		// Precedence: a skip gives 0, even after a respawn. Otherwise a respawn forces 1, else the
+		// shot count sets it: 1 or 2 shots give 3 stars, and 3 or more shots give 2. With zero
+		// shots the earlier value stays.
 		char starValue='1';//default value is only one star
 		if (isLevelSkiped) {
 			starValue = '0';
@@ -1497,7 +1497,7 @@ public class LevelManager : MonoBehaviour
 		} else {
 			stars = 1;
 		}
-		if (isVideoOnFail) {
+		if (isVideoOnFail && !isLevelSkiped) {
 			starValue = '1';
 			stars = 1;
 		} else if (!isLevelSkiped) {

@@ -109,6 +109,7 @@ public class LevelResultTests : GameTest
             (4, 7, () => Win(3), '2'),
             (3, 7, () => { Fall(); Respawn(); Win(4); }, '1'),
             (4, 7, () => { Fall(); LM.skipLevel(); Wait(1); }, '0'),
+            (3, 7, () => { Fall(); Respawn(); Fall(); LM.skipLevel(); Wait(1); }, '0'),
             // A skip refused for too few coins does not count as one.
             (2, 7, () => { PlayerPrefs.SetInt("Coins", 0); Fall(); LM.skipLevel(); LM.closeSkipLevelWarningPanel(); Respawn(); Win(4); }, '1'),
             (2, 1, () => Win(5), '3'),
