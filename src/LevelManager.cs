@@ -840,6 +840,8 @@ public class LevelManager : MonoBehaviour
 			}
 		}
 		banner.Destroy ();
+		// A destroyed banner cannot be shown again, so the later panels of this scene get a new one.
+		banner = new BannerView (rewardBannerID, AdSize.SmartBanner, AdPosition.Bottom);
 	}
 
 	/// <summary>
