@@ -908,9 +908,11 @@ public class LevelManager : MonoBehaviour
 
 				adOnComplete ();
 
-				AdRequest request = new AdRequest.Builder ().Build ();
-				banner.LoadAd (request);
-				banner.Show ();
+				if (PlayerPrefs.GetInt ("NoAds") != 1) {
+					AdRequest request = new AdRequest.Builder ().Build ();
+					banner.LoadAd (request);
+					banner.Show ();
+				}
 
 			} else {
 
@@ -922,9 +924,11 @@ public class LevelManager : MonoBehaviour
 
 				winPanel.GetComponent<DOTweenAnimation> ().DOPlay ();
 				setWinText ();
-				AdRequest request = new AdRequest.Builder ().Build ();
-				banner.LoadAd (request);
-				banner.Show ();
+				if (PlayerPrefs.GetInt ("NoAds") != 1) {
+					AdRequest request = new AdRequest.Builder ().Build ();
+					banner.LoadAd (request);
+					banner.Show ();
+				}
 			}
 
 
