@@ -385,10 +385,13 @@ public class LevelManager : MonoBehaviour
 			} else {
 				//if ad is not ready than give warning and black and on fail playing UI again as no reward
 				videoWarning.SetActive (true);
+				// The warning leads to the fail panel, so the countdown ends here.
+				StopCoroutine (respawnRoutine);
 				Invoke ("closeVideoWarning", 1.5f);
 			}
 		} else {
 			videoWarning.SetActive (true);
+			StopCoroutine (respawnRoutine);
 			Invoke ("closeVideoWarning", 1.5f);
 		}
 
