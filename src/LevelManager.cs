@@ -379,7 +379,7 @@ public class LevelManager : MonoBehaviour
 			} else if (Admob.Instance ().isInterstitialReady ()) {
 				respawnPause = true;
 				Admob.Instance ().showInterstitial ();
-				// Subscribes on every show, so the handler is attached once for each call.
+				// Subscribes on every show; the handler detaches itself when the ad closes.
 				Admob.Instance ().interstitialEventHandler += interstitialHandler;
 				giveVideoReward ();
 			} else {
@@ -2580,6 +2580,7 @@ public class LevelManager : MonoBehaviour
 	{
 		// Only the close event triggers a reload. Other events are ignored.
 		if (eventName == AdmobEvent.onAdClosed) {
+			Admob.Instance ().interstitialEventHandler -= interstitialHandler;
 			Admob.Instance ().loadInterstitial ();
 		} 
 	}
