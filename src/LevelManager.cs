@@ -803,6 +803,7 @@ public class LevelManager : MonoBehaviour
 			AudioListener.pause = false;
 		}
 		Application.LoadLevel (Application.loadedLevel);
+		banner.Destroy ();
 	}
 
 	/// <summary>
