@@ -1244,14 +1244,14 @@ public class LevelManager : MonoBehaviour
 	{
 		int totalStar = PlayerPrefs.GetInt ("TotalStars");
 		if (PlayerPrefs.GetInt ("Mode2Open") != 1) {
-			if (totalStar >= 30 && totalStar < 75) {
+			if (totalStar >= 30) {
 				PlayerPrefs.SetInt ("Mode2Open", 1);
 				checkModeUnlockAchievement (2);
 				return true;
 			}
 			return false;
 		} else if (PlayerPrefs.GetInt ("Mode3Open") != 1) {
-			if (totalStar >= 75 && totalStar < 150) {
+			if (totalStar >= 75) {
 				PlayerPrefs.SetInt ("Mode3Open", 1);
 				checkModeUnlockAchievement (3);
 				return true;
