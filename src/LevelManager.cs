@@ -993,12 +993,12 @@ public class LevelManager : MonoBehaviour
 		yield return new WaitForSeconds (0.3f);
 
 		SoundMenager.Singlton.PlaySound (SoundGame.coinsCollection);
-		// 25 steps of 0.07 seconds take about 1.75 seconds. The label shows i + 1 during the loop,
-		// so it is set to exactly 25 afterwards.
+		// 25 steps of 0.07 seconds take about 1.75 seconds. The label counts 1 to 25 with the top
+		// bar.
 		for (int i = 1; i <= 25; i++) {
 			WinCoins [1].GetComponent<DOTweenAnimation> ().DORestart (false);
 			yield return new WaitForSeconds (0.07f);
-			demoWinEarnedCoin.text = (i + 1).ToString ();
+			demoWinEarnedCoin.text = i.ToString ();
 			TopMenuManager.instance.coinTxt.text = (totalCoins + i).ToString ();
 		}
 		demoWinEarnedCoin.text = "25";
@@ -1060,7 +1060,7 @@ public class LevelManager : MonoBehaviour
 			for (int i = 1; i <= 25; i++) {
 				WinCoins [1].GetComponent<DOTweenAnimation> ().DORestart (false);
 				yield return new WaitForSeconds (0.07f);
-				demoWinEarnedCoin.text = (i + 1).ToString ();
+				demoWinEarnedCoin.text = i.ToString ();
 				TopMenuManager.instance.coinTxt.text = (totalCoins + i).ToString ();
 			}
 			demoWinEarnedCoin.text = "25";
@@ -1113,7 +1113,7 @@ public class LevelManager : MonoBehaviour
 		for (int i = 1; i <= 25; i++) {
 			WinCoins [1].GetComponent<DOTweenAnimation> ().DORestart (false);
 			yield return new WaitForSeconds (0.07f);
-			winEarnedCoin.text = (i + 1).ToString ();
+			winEarnedCoin.text = i.ToString ();
 			TopMenuManager.instance.coinTxt.text = (totalCoins + i).ToString ();
 		}
 		winEarnedCoin.text = "25";
