@@ -379,16 +379,19 @@ public class LevelManager : MonoBehaviour
 			} else if (Admob.Instance ().isInterstitialReady ()) {
 				respawnPause = true;
 				Admob.Instance ().showInterstitial ();
-				// Subscribes on every show, so the handler is attached once for each call.
+				// Subscribes on every show; the handler detaches itself when the ad closes.
 				Admob.Instance ().interstitialEventHandler += interstitialHandler;
 				giveVideoReward ();
 			} else {
 				//if ad is not ready than give warning and black and on fail playing UI again as no reward
 				videoWarning.SetActive (true);
+				// The warning leads to the fail panel, so the countdown ends here.
+				StopCoroutine (respawnRoutine);
 				Invoke ("closeVideoWarning", 1.5f);
 			}
 		} else {
 			videoWarning.SetActive (true);
+			StopCoroutine (respawnRoutine);
 			Invoke ("closeVideoWarning", 1.5f);
 		}
 
@@ -800,6 +803,7 @@ public class LevelManager : MonoBehaviour
 			AudioListener.pause = false;
 		}
 		Application.LoadLevel (Application.loadedLevel);
+		banner.Destroy ();
 	}
 
 	/// <summary>
@@ -840,6 +844,8 @@ public class LevelManager : MonoBehaviour
 			}
 		}
 		banner.Destroy ();
+		// A destroyed banner cannot be shown again, so the later panels of this scene get a new one.
+		banner = new BannerView (rewardBannerID, AdSize.SmartBanner, AdPosition.Bottom);
 	}
 
 	/// <summary>
@@ -849,14 +855,13 @@ public class LevelManager : MonoBehaviour
 	{
 		SoundMenager.Singlton.PlaySound (SoundGame.click1);
 
-		isLevelSkiped = true;
 		// Holds the respawn countdown while the skip or warning panel is up.
 		// closeSkipLevelWarningPanel releases it.
 		respawnPause = true;
 
 		int coins = PlayerPrefs.GetInt ("Coins");
 		if (coins >= 250) {
-			
+			isLevelSkiped = true;
 
 			// These locals hide the fields of the same name inside this block. The analytics code
 			// after the block uses the fields.
@@ -907,9 +912,11 @@ public class LevelManager : MonoBehaviour
 
 				adOnComplete ();
 
-				AdRequest request = new AdRequest.Builder ().Build ();
-				banner.LoadAd (request);
-				banner.Show ();
+				if (PlayerPrefs.GetInt ("NoAds") != 1) {
+					AdRequest request = new AdRequest.Builder ().Build ();
+					banner.LoadAd (request);
+					banner.Show ();
+				}
 
 			} else {
 
@@ -921,9 +928,11 @@ public class LevelManager : MonoBehaviour
 
 				winPanel.GetComponent<DOTweenAnimation> ().DOPlay ();
 				setWinText ();
-				AdRequest request = new AdRequest.Builder ().Build ();
-				banner.LoadAd (request);
-				banner.Show ();
+				if (PlayerPrefs.GetInt ("NoAds") != 1) {
+					AdRequest request = new AdRequest.Builder ().Build ();
+					banner.LoadAd (request);
+					banner.Show ();
+				}
 			}
 
 
@@ -931,9 +940,10 @@ public class LevelManager : MonoBehaviour
 			// not enough coins
 			failVideoImg.SetActive (false);
 			showSkipLevelWarning ();	
-
+			// Nothing was skipped, so nothing below is reported or granted.
+			return;
 		}
-		// Sends LevelSkip and LevelComplete even when the skip was refused for lack of coins.
+		// Sends LevelSkip and LevelComplete only for a skip paid for.
 		string currentLevel = string.Empty;
 		if (mode == 4) {
 			currentLevel = "1" + level;
@@ -983,12 +993,12 @@ public class LevelManager : MonoBehaviour
 		yield return new WaitForSeconds (0.3f);
 
 		SoundMenager.Singlton.PlaySound (SoundGame.coinsCollection);
-		// 25 steps of 0.07 seconds take about 1.75 seconds. The label shows i + 1 during the loop,
-		// so it is set to exactly 25 afterwards.
+		// 25 steps of 0.07 seconds take about 1.75 seconds. The label counts 1 to 25 with the top
+		// bar.
 		for (int i = 1; i <= 25; i++) {
 			WinCoins [1].GetComponent<DOTweenAnimation> ().DORestart (false);
 			yield return new WaitForSeconds (0.07f);
-			demoWinEarnedCoin.text = (i + 1).ToString ();
+			demoWinEarnedCoin.text = i.ToString ();
 			TopMenuManager.instance.coinTxt.text = (totalCoins + i).ToString ();
 		}
 		demoWinEarnedCoin.text = "25";
@@ -1050,7 +1060,7 @@ public class LevelManager : MonoBehaviour
 			for (int i = 1; i <= 25; i++) {
 				WinCoins [1].GetComponent<DOTweenAnimation> ().DORestart (false);
 				yield return new WaitForSeconds (0.07f);
-				demoWinEarnedCoin.text = (i + 1).ToString ();
+				demoWinEarnedCoin.text = i.ToString ();
 				TopMenuManager.instance.coinTxt.text = (totalCoins + i).ToString ();
 			}
 			demoWinEarnedCoin.text = "25";
@@ -1103,7 +1113,7 @@ public class LevelManager : MonoBehaviour
 		for (int i = 1; i <= 25; i++) {
 			WinCoins [1].GetComponent<DOTweenAnimation> ().DORestart (false);
 			yield return new WaitForSeconds (0.07f);
-			winEarnedCoin.text = (i + 1).ToString ();
+			winEarnedCoin.text = i.ToString ();
 			TopMenuManager.instance.coinTxt.text = (totalCoins + i).ToString ();
 		}
 		winEarnedCoin.text = "25";
@@ -1234,14 +1244,14 @@ public class LevelManager : MonoBehaviour
 	{
 		int totalStar = PlayerPrefs.GetInt ("TotalStars");
 		if (PlayerPrefs.GetInt ("Mode2Open") != 1) {
-			if (totalStar >= 30 && totalStar < 75) {
+			if (totalStar >= 30) {
 				PlayerPrefs.SetInt ("Mode2Open", 1);
 				checkModeUnlockAchievement (2);
 				return true;
 			}
 			return false;
 		} else if (PlayerPrefs.GetInt ("Mode3Open") != 1) {
-			if (totalStar >= 75 && totalStar < 150) {
+			if (totalStar >= 75) {
 				PlayerPrefs.SetInt ("Mode3Open", 1);
 				checkModeUnlockAchievement (3);
 				return true;
@@ -1487,9 +1497,9 @@ public class LevelManager : MonoBehaviour
 	void giveStars(int level,int mode){
 		string tempModeName=null;
 		char[] tempArray;
-		// Precedence: a skip starts the count at 0. A respawn then forces 1. Otherwise, unless
-		// skipped, the shot count sets it: 1 or 2 shots give 3 stars, and 3 or more shots give 2.
-		// With zero shots the earlier value stays.
+		// Precedence: a skip gives 0, even after a respawn. Otherwise a respawn forces 1, else the
+		// shot count sets it: 1 or 2 shots give 3 stars, and 3 or more shots give 2. With zero
+		// shots the earlier value stays.
 		char starValue='1';//default value is only one star
 		if (isLevelSkiped) {
 			starValue = '0';
@@ -1497,7 +1507,7 @@ public class LevelManager : MonoBehaviour
 		} else {
 			stars = 1;
 		}
-		if (isVideoOnFail) {
+		if (isVideoOnFail && !isLevelSkiped) {
 			starValue = '1';
 			stars = 1;
 		} else if (!isLevelSkiped) {
@@ -2571,6 +2581,7 @@ public class LevelManager : MonoBehaviour
 	{
 		// Only the close event triggers a reload. Other events are ignored.
 		if (eventName == AdmobEvent.onAdClosed) {
+			Admob.Instance ().interstitialEventHandler -= interstitialHandler;
 			Admob.Instance ().loadInterstitial ();
 		} 
 	}

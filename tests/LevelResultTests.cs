@@ -109,6 +109,7 @@ public class LevelResultTests : GameTest
             (4, 7, () => Win(3), '2'),
             (3, 7, () => { Fall(); Respawn(); Win(4); }, '1'),
             (4, 7, () => { Fall(); LM.skipLevel(); Wait(1); }, '0'),
+            (3, 7, () => { Fall(); Respawn(); Fall(); LM.skipLevel(); Wait(1); }, '0'),
             // A skip refused for too few coins does not count as one.
             (2, 7, () => { PlayerPrefs.SetInt("Coins", 0); Fall(); LM.skipLevel(); LM.closeSkipLevelWarningPanel(); Respawn(); Win(4); }, '1'),
             (2, 1, () => Win(5), '3'),
@@ -368,7 +369,14 @@ public class LevelResultTests : GameTest
         Progress("", "", "", 249);
         Level(2, 36);
         Fall();
+        System.IO.TextWriter console = System.Console.Out;
+        var printed = new System.IO.StringWriter();
+        System.Console.SetOut(printed);
         LM.skipLevel();
+        System.Console.SetOut(console);
+        // Nothing was skipped: no skip or completion is reported, nor the mode complete.
+        Assert.DoesNotContain("LevelSkip", printed.ToString());
+        Assert.DoesNotContain("MODE2_COMPLETE", printed.ToString());
         Assert.True(Active(LM.skipLevelPanel));
         Assert.False(Active(LM.failVideoImg) || Active(LM.winPanel));
         Assert.Equal("249", LM.skipLevelCoins.text);
