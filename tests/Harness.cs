@@ -29,6 +29,17 @@ public abstract class GameTest : IDisposable
         Directory.Delete(dataPath, true);
     }
 
+    /// <summary>What the action prints.</summary>
+    protected static string Printed(Action action)
+    {
+        TextWriter output = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        try { action(); }
+        finally { Console.SetOut(output); }
+        return printed.ToString();
+    }
+
     /// <summary>What a new process starts with; the saved data stays.</summary>
     protected static void Relaunch()
     {

@@ -369,14 +369,10 @@ public class LevelResultTests : GameTest
         Progress("", "", "", 249);
         Level(2, 36);
         Fall();
-        System.IO.TextWriter console = System.Console.Out;
-        var printed = new System.IO.StringWriter();
-        System.Console.SetOut(printed);
-        LM.skipLevel();
-        System.Console.SetOut(console);
+        string printed = Printed(LM.skipLevel);
         // Nothing was skipped: no skip or completion is reported, nor the mode complete.
-        Assert.DoesNotContain("LevelSkip", printed.ToString());
-        Assert.DoesNotContain("MODE2_COMPLETE", printed.ToString());
+        Assert.DoesNotContain("LevelSkip", printed);
+        Assert.DoesNotContain("MODE2_COMPLETE", printed);
         Assert.True(Active(LM.skipLevelPanel));
         Assert.False(Active(LM.failVideoImg) || Active(LM.winPanel));
         Assert.Equal("249", LM.skipLevelCoins.text);

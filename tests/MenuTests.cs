@@ -25,16 +25,6 @@ public class MenuTests : GameTest
         Menu();
     }
 
-    static string Printed(Action action)
-    {
-        TextWriter output = Console.Out;
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        try { action(); }
-        finally { Console.SetOut(output); }
-        return printed.ToString();
-    }
-
     static GameObject Lock(int ball) => BallsShopManager.instance.ballsBtn[ball - 1].transform.GetChild(0).gameObject;
 
     static string[] Tiles() => mainManager.instance.levelsParent.Cast<Transform>().Select(t => t.name).ToArray();
