@@ -570,13 +570,11 @@ public class Drag : MonoBehaviour {
 						selectedPrefab = prefab;		/* the dragging prefab size is same as the hurdle position size */
 					}
 				} else if (prefab.GetComponent<HurdlePrefab> ().up) {	/* up tab (hurdle up) */
-					// 16 and 15 are fixed here, while placement uses column and column - 1. The
-					// offsets only agree when column is 16.
-					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + 16) {
+					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + column) {
 						selectedPrefab = prefab;
 					}
 				} else if (prefab.GetComponent<HurdlePrefab> ().box) {		/* box tab (hurdle box) */
-					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion - 1 || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + 15 || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + 16) {
+					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion - 1 || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + (column - 1) || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + column) {
 						selectedPrefab = prefab;
 					}
 				}
