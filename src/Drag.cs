@@ -549,32 +549,32 @@ public class Drag : MonoBehaviour {
 	public GameObject checkCurrentDragPos(string currentCell) {
 		GameObject selectedPrefab = null;		/* the gameobject that is dragging will be set here */
 		// -1 means no cell matched, so no prefab's position will equal it.
-		int tempPoistion = -1;		
+		int cellIndex = -1;		
 		for (int i = 0; i < gridList.Count; i++) {
 			if (gridList [i].name == currentCell) {
-				tempPoistion = i;
+				cellIndex = i;
 			}		/* the gameobject position is set here, to be easy compare with the hurdle position */
 		}
 		foreach(GameObject prefab in LevelPortal.instance.activated) {
 			if (prefab.tag == "BallBrick") {
-				if (prefab.GetComponent<Brick> ().brickPosition == tempPoistion) {
+				if (prefab.GetComponent<Brick> ().brickPosition == cellIndex) {
 					selectedPrefab = prefab;
 				}
 			} else if (prefab.tag == "Hurdle" || prefab.tag == "Life") {
 				if (prefab.GetComponent<HurdlePrefab> ().single) {		/* single tab (prefab)*/
-					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion) {
+					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex) {
 						selectedPrefab = prefab;
 					}
 				} else if (prefab.GetComponent<HurdlePrefab> ().right) {	/* right tab (hurdle right) */
-					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion - 1) {
+					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex - 1) {
 						selectedPrefab = prefab;		/* the dragging prefab size is same as the hurdle position size */
 					}
 				} else if (prefab.GetComponent<HurdlePrefab> ().up) {	/* up tab (hurdle up) */
-					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + column) {
+					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex + column) {
 						selectedPrefab = prefab;
 					}
 				} else if (prefab.GetComponent<HurdlePrefab> ().box) {		/* box tab (hurdle box) */
-					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion - 1 || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + (column - 1) || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == tempPoistion + column) {
+					if (prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex - 1 || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex + (column - 1) || prefab.GetComponent<HurdlePrefab> ().hurdlePosition == cellIndex + column) {
 						selectedPrefab = prefab;
 					}
 				}
