@@ -105,7 +105,7 @@ public class Serializer : MonoBehaviour
     public void LoadGame()
     {
         // A missing file means a fresh game, and the static state is left as it is.
-        if (File.Exists((Application.persistentDataPath + "/gamesave.save")))
+        if (File.Exists(Application.persistentDataPath + "/gamesave.save"))
         {
             isContinue = true; //мы возобновили процесс
                                //если наше сохранение успешно существует
@@ -124,34 +124,34 @@ public class Serializer : MonoBehaviour
             brickVal.Clear();
             brickLine.Clear();
             brickNumber.Clear();
-            foreach (float time in save.brickXPos)
+            foreach (float x in save.brickXPos)
             {
-                brixkX.Add(time);
+                brixkX.Add(x);
             }
 
-            foreach (float time in save.brickYPos)
+            foreach (float y in save.brickYPos)
             {
-                brixkY.Add(time);
+                brixkY.Add(y);
             }
 
-            foreach (float time in save.brickZPos)
+            foreach (float z in save.brickZPos)
             {
-                brixkZ.Add(time);
+                brixkZ.Add(z);
             }
 
-            foreach (int time in save.brickVal)
+            foreach (int value in save.brickVal)
             {
-                brickVal.Add(time);
+                brickVal.Add(value);
             }
 
-            foreach (int time in save.brickLine)
+            foreach (int line in save.brickLine)
             {
-                brickLine.Add(time);
+                brickLine.Add(line);
             }
 
-            foreach (int time in save.brickNumber)
+            foreach (int number in save.brickNumber)
             {
-                brickNumber.Add(time);
+                brickNumber.Add(number);
             }
 
             // Assumes all brick lists have the same length as the X list.
