@@ -155,8 +155,8 @@ public class LevelManager : MonoBehaviour
 		levelAd = new InterstitialAd (adCompletedLevel);
 		// The level complete ad loads once here. adOnComplete loads the next one each time it
 		// shows one.
-		AdRequest request1 = new AdRequest.Builder ().Build ();
-		levelAd.LoadAd (request1);
+		AdRequest request = new AdRequest.Builder ().Build ();
+		levelAd.LoadAd (request);
 
 		// Removes the banner left by the menu scene before this scene creates its own.
 		Admob.Instance ().removeBanner ("MainAd");
@@ -265,10 +265,10 @@ public class LevelManager : MonoBehaviour
 	{
 		SoundMenager.Singlton.PlaySound (SoundGame.click1);
 		isPause = false;
-		int temp = PlayerPrefs.GetInt ("Coins");
-		temp -= 50;
-		failRewardCoins.text = temp.ToString ();
-		PlayerPrefs.SetInt ("Coins", temp);
+		int coins = PlayerPrefs.GetInt ("Coins");
+		coins -= 50;
+		failRewardCoins.text = coins.ToString ();
+		PlayerPrefs.SetInt ("Coins", coins);
 
 
 		// With the "5turns" purchase the respawn gets shootCount 4, otherwise 2.
@@ -867,28 +867,28 @@ public class LevelManager : MonoBehaviour
 			// after the block uses the fields.
 			int mode = PlayerPrefs.GetInt ("Mode");
 			int level = PlayerPrefs.GetInt ("Current");
-			int tempLevel;
+			int reachedLevel;
 			//call respective win for subgames
 			if (mode == 2) {
 				//Brick
-				tempLevel = PlayerPrefs.GetInt ("MoveBrickLevel");
+				reachedLevel = PlayerPrefs.GetInt ("MoveBrickLevel");
 				// The highest reached level only ever goes up, so skipping an earlier level does
 				// not lower it.
-				if (tempLevel < level) {
+				if (reachedLevel < level) {
 					PlayerPrefs.SetInt ("MoveBrickLevel", level);
 				}
 				giveStars (level, mode);
 			} else if (mode == 3) {
 				//Hurdle
-				tempLevel = PlayerPrefs.GetInt ("MoveHurdleLevel");
-				if (tempLevel < level) {
+				reachedLevel = PlayerPrefs.GetInt ("MoveHurdleLevel");
+				if (reachedLevel < level) {
 					PlayerPrefs.SetInt ("MoveHurdleLevel", level);
 				}
 				giveStars (level, mode);
 			} else if (mode == 4) {
 				//Designed
-				tempLevel = PlayerPrefs.GetInt ("DesignedLevel");
-				if (tempLevel < level) {
+				reachedLevel = PlayerPrefs.GetInt ("DesignedLevel");
+				if (reachedLevel < level) {
 					PlayerPrefs.SetInt ("DesignedLevel", level);
 				}
 				giveStars (level, mode);
@@ -1165,8 +1165,7 @@ public class LevelManager : MonoBehaviour
 
 		// Must be checked after setWinPlayerPrefs has updated TotalStars. At most one mode unlocks
 		// per win.
-		bool checkModeUnlock = checkModesUnlockCondition ();
-		if (checkModeUnlock) {
+		if (checkModesUnlockCondition ()) {
 			SoundMenager.Singlton.PlaySound (SoundGame.modeUnlock);
 			gamecompletePanel.SetActive (true);
 		} else {
@@ -1447,25 +1446,25 @@ public class LevelManager : MonoBehaviour
 		// Reads the mode and level from prefs again and uses these locals instead of the fields.
 		int mode = PlayerPrefs.GetInt ("Mode");
 		int level = PlayerPrefs.GetInt ("Current");
-		int tempLevel;
+		int reachedLevel;
 		if (mode == 2) {
 			//Brick
-			tempLevel = PlayerPrefs.GetInt ("MoveBrickLevel");
-			if (tempLevel < level) {
+			reachedLevel = PlayerPrefs.GetInt ("MoveBrickLevel");
+			if (reachedLevel < level) {
 				PlayerPrefs.SetInt ("MoveBrickLevel", level);
 			}
 			giveStars (level, mode);
 		} else if (mode == 3) {
 			//Hurdle
-			tempLevel = PlayerPrefs.GetInt ("MoveHurdleLevel");
-			if (tempLevel < level) {
+			reachedLevel = PlayerPrefs.GetInt ("MoveHurdleLevel");
+			if (reachedLevel < level) {
 				PlayerPrefs.SetInt ("MoveHurdleLevel", level);
 			}
 			giveStars (level, mode);
 		} else if (mode == 4) {
 			//Designed
-			tempLevel = PlayerPrefs.GetInt ("DesignedLevel");
-			if (tempLevel < level) {
+			reachedLevel = PlayerPrefs.GetInt ("DesignedLevel");
+			if (reachedLevel < level) {
 				PlayerPrefs.SetInt ("DesignedLevel", level);
 			}
 			giveStars (level, mode);
@@ -1495,8 +1494,8 @@ public class LevelManager : MonoBehaviour
 	/// level characters long, or the index throws.
 	/// </summary>
 	void giveStars(int level,int mode){
-		string tempModeName=null;
-		char[] tempArray;
+		string modeStars;
+		char[] starDigits;
 		// Precedence: a skip gives 0, even after a respawn. Otherwise a respawn forces 1, else the
 		// shot count sets it: 1 or 2 shots give 3 stars, and 3 or more shots give 2. With zero
 		// shots the earlier value stays.
@@ -1520,65 +1519,62 @@ public class LevelManager : MonoBehaviour
 			} 
 		}
 		if (mode == 2) {
-			tempModeName = PlayerPrefs.GetString ("BricksStar");
-			tempArray = tempModeName.ToCharArray ();
+			modeStars = PlayerPrefs.GetString ("BricksStar");
+			starDigits = modeStars.ToCharArray ();
 			// The first level of modes 2 and 3 is always saved as 3 stars. For mode 4 this applies
 			// to levels 1 and 2. The stars field still keeps the computed value, so the animation
 			// can show fewer stars than are saved.
 			if (level == 1) {
-				tempArray [level - 1] = '3';
+				starDigits [level - 1] = '3';
 			} else {
-				tempArray [level - 1] = starValue;
+				starDigits [level - 1] = starValue;
 			}
-			tempModeName = null;
-			tempModeName = new string (tempArray);
-			PlayerPrefs.SetString ("BricksStar", tempModeName);
+			modeStars = new string (starDigits);
+			PlayerPrefs.SetString ("BricksStar", modeStars);
 		} else if (mode == 3) {
-			tempModeName = PlayerPrefs.GetString ("HurdlesStar");
-			tempArray = tempModeName.ToCharArray ();
+			modeStars = PlayerPrefs.GetString ("HurdlesStar");
+			starDigits = modeStars.ToCharArray ();
 			if (level == 1) {
-				tempArray [level - 1] = '3';
+				starDigits [level - 1] = '3';
 			} else {
-				tempArray [level - 1] = starValue;
+				starDigits [level - 1] = starValue;
 			}
-			tempModeName = null;
-			tempModeName = new string(tempArray);
-			PlayerPrefs.SetString ("HurdlesStar", tempModeName);
+			modeStars = new string(starDigits);
+			PlayerPrefs.SetString ("HurdlesStar", modeStars);
 		} else if (mode == 4) {
-			tempModeName = PlayerPrefs.GetString ("DefinedStar");
-			tempArray = tempModeName.ToCharArray ();
+			modeStars = PlayerPrefs.GetString ("DefinedStar");
+			starDigits = modeStars.ToCharArray ();
 			if (level == 1 || level == 2) {
-				tempArray [level - 1] = '3';
+				starDigits [level - 1] = '3';
 			} else {
-				tempArray [level - 1] = starValue;
+				starDigits [level - 1] = starValue;
 			}
 
-			tempModeName = null;
-			tempModeName = new string(tempArray);
-			PlayerPrefs.SetString ("DefinedStar", tempModeName);
+			modeStars = new string(starDigits);
+			PlayerPrefs.SetString ("DefinedStar", modeStars);
 		}
 		// Only the first N characters of each string are counted, where N is that mode's highest
 		// reached level. For example, "321" with MoveBrickLevel 3 gives 6. Each counted character
 		// must be a digit, because GetNumericValue returns -1 for other characters.
 		int totalStars = 0;
 		//to calculate all stars earned in every mode
-		tempModeName = PlayerPrefs.GetString ("BricksStar");
-		tempArray = tempModeName.ToCharArray ();
-		int levelStar = PlayerPrefs.GetInt ("MoveBrickLevel");
-		for (int i = 0; i < levelStar; i++) {
-			totalStars = totalStars + (int)char.GetNumericValue (tempArray [i]);
+		modeStars = PlayerPrefs.GetString ("BricksStar");
+		starDigits = modeStars.ToCharArray ();
+		int reachedLevel = PlayerPrefs.GetInt ("MoveBrickLevel");
+		for (int i = 0; i < reachedLevel; i++) {
+			totalStars = totalStars + (int)char.GetNumericValue (starDigits [i]);
 		}
-		tempModeName = PlayerPrefs.GetString ("HurdlesStar");
-		tempArray = tempModeName.ToCharArray ();
-		levelStar = PlayerPrefs.GetInt ("MoveHurdleLevel");
-		for (int i = 0; i < levelStar; i++) {
-			totalStars = totalStars + (int)char.GetNumericValue (tempArray [i]);
+		modeStars = PlayerPrefs.GetString ("HurdlesStar");
+		starDigits = modeStars.ToCharArray ();
+		reachedLevel = PlayerPrefs.GetInt ("MoveHurdleLevel");
+		for (int i = 0; i < reachedLevel; i++) {
+			totalStars = totalStars + (int)char.GetNumericValue (starDigits [i]);
 		}
-		tempModeName = PlayerPrefs.GetString ("DefinedStar");
-		tempArray = tempModeName.ToCharArray ();
-		levelStar = PlayerPrefs.GetInt ("DesignedLevel");
-		for (int i = 0; i < levelStar; i++) {
-			totalStars = totalStars + (int)char.GetNumericValue (tempArray [i]);
+		modeStars = PlayerPrefs.GetString ("DefinedStar");
+		starDigits = modeStars.ToCharArray ();
+		reachedLevel = PlayerPrefs.GetInt ("DesignedLevel");
+		for (int i = 0; i < reachedLevel; i++) {
+			totalStars = totalStars + (int)char.GetNumericValue (starDigits [i]);
 		}
 
 		int adStar=PlayerPrefs.GetInt("AdStar");
