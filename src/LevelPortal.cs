@@ -73,10 +73,9 @@ public class LevelPortal : MonoBehaviour {
     //method to instantiate a prefab
     public void activatePrefab(string tag, Vector3 pos, string brickCount, GameObject currentHurdle, int gridCell)
     {
-        float screenRatio = Camera.main.aspect;
         // Bricks and hurdles are scaled by the camera aspect relative to 1.6, so an aspect of 1.6
         // keeps the prefab size and an aspect of 2.0 scales x and y by 1.25; z is forced to 1.
-        screenRatio = screenRatio / 1.6f;
+        float screenRatio = Camera.main.aspect / 1.6f;
         if (tag == "Brick")
         {
             currentPrefab = Instantiate(brick);
@@ -146,9 +145,9 @@ public class LevelPortal : MonoBehaviour {
     {
         if (activated.Count > 0)
         {
-            foreach (GameObject a in activated)
+            foreach (GameObject prefab in activated)
             {
-                if (a.tag == "BallBrick")
+                if (prefab.tag == "BallBrick")
                 {
                     return true;
                 }
@@ -168,9 +167,9 @@ public class LevelPortal : MonoBehaviour {
         {
             if (activated.Count > 0)
             {
-                foreach (GameObject a in activated)
+                foreach (GameObject prefab in activated)
                 {
-                    if (a.tag == "BallBrick")
+                    if (prefab.tag == "BallBrick")
                     {
                         saveChecker = true;
                         break;
@@ -192,9 +191,9 @@ public class LevelPortal : MonoBehaviour {
                 // This inner check repeats the outer one and never changes the outcome.
                 if (activated.Count > 0)
                 {
-                    foreach (GameObject a in activated)
+                    foreach (GameObject prefab in activated)
                     {
-                        if (a.tag == "BallBrick")
+                        if (prefab.tag == "BallBrick")
                         {
                             saveChecker = true;
                             break;
@@ -245,10 +244,10 @@ public class LevelPortal : MonoBehaviour {
             activatedBrick.Clear();
             activatedLife.Clear();
             brickCount.Clear();
-            bool flag = false;
+            bool isBrickFound = false;
             foreach (GameObject block in GameObject.FindGameObjectsWithTag("BallBrick"))
             {
-                flag = true;
+                isBrickFound = true;
                 block.GetComponent<SpriteRenderer>().color = Color.white;
                 block.GetComponent<Collider2D>().enabled = true;
                 activatedBrick.Add(block.GetComponent<Brick>());
@@ -272,8 +271,8 @@ public class LevelPortal : MonoBehaviour {
             }
             // The target equals the number of bricks found. When it is zero, fail checks are
             // turned off and the stats panel is hidden, so a level with no bricks cannot be lost.
-            Fail.instance.targetTxt.text = (activatedBrick.Count).ToString();
-            if(flag)
+            Fail.instance.targetTxt.text = activatedBrick.Count.ToString();
+            if(isBrickFound)
             {
                 GameManager.checkFailCondition = true;
                 stats.SetActive(true);
@@ -332,9 +331,9 @@ public class LevelPortal : MonoBehaviour {
             // destroyed.
             gridItem.gameObject.tag = "Empty";
         }
-        foreach (Transform gridItem1 in Drag.instance.gridList)
+        foreach (Transform gridItem in Drag.instance.gridList)
         {
-            gridItem1.gameObject.SetActive(true);
+            gridItem.gameObject.SetActive(true);
         }
         activated.Clear();
         hurdlesCollider.Clear();
@@ -378,8 +377,6 @@ public class LevelPortal : MonoBehaviour {
         
 
   
-        GameObject instantiateGameObj;
-        GameObject instantiateGameObj1;
         float screenRatio = Camera.main.aspect / 1.6f;
         foreach (GameObject block in GameObject.FindGameObjectsWithTag("BallBrick"))
         {
@@ -406,14 +403,14 @@ public class LevelPortal : MonoBehaviour {
         // prefab size and are not added to activated.
         for (int i = 0; i < activatedBrick.Count; i++)
         {
-            instantiateGameObj = Instantiate(brick);
-            instantiateGameObj.transform.GetChild(0).GetComponent<TextMesh>().text = brickCount[i].ToString();
-            instantiateGameObj.GetComponent<Brick>().brickPosition = activatedBrick[i].brickPosition;
-            instantiateGameObj.transform.position = Drag.instance.gridList[activatedBrick[i].brickPosition].transform.position;
+            GameObject rebuiltBrick = Instantiate(brick);
+            rebuiltBrick.transform.GetChild(0).GetComponent<TextMesh>().text = brickCount[i].ToString();
+            rebuiltBrick.GetComponent<Brick>().brickPosition = activatedBrick[i].brickPosition;
+            rebuiltBrick.transform.position = Drag.instance.gridList[activatedBrick[i].brickPosition].transform.position;
             if (mode != 3)
             {
-                instantiateGameObj.transform.localScale = new Vector3(instantiateGameObj.transform.localScale.x * screenRatio, instantiateGameObj.transform.localScale.y * screenRatio, 1f);
-                activated.Add(instantiateGameObj);
+                rebuiltBrick.transform.localScale = new Vector3(rebuiltBrick.transform.localScale.x * screenRatio, rebuiltBrick.transform.localScale.y * screenRatio, 1f);
+                activated.Add(rebuiltBrick);
             }
         }
         // Lives are rebuilt only in modes 0 and 1, matching the destroy step above; other modes
@@ -422,11 +419,11 @@ public class LevelPortal : MonoBehaviour {
         {
             for (int i = 0; i < activatedLife.Count; i++)
             {
-                instantiateGameObj1 = Instantiate(life);
-                instantiateGameObj1.GetComponent<HurdlePrefab>().hurdlePosition = activatedLife[i].hurdlePosition;
-                instantiateGameObj1.transform.position = Drag.instance.gridList[activatedLife[i].hurdlePosition].transform.position;
-                instantiateGameObj1.transform.localScale = new Vector3(instantiateGameObj1.transform.localScale.x * screenRatio, instantiateGameObj1.transform.localScale.y * screenRatio, 1f);
-                activated.Add(instantiateGameObj1);
+                GameObject rebuiltLife = Instantiate(life);
+                rebuiltLife.GetComponent<HurdlePrefab>().hurdlePosition = activatedLife[i].hurdlePosition;
+                rebuiltLife.transform.position = Drag.instance.gridList[activatedLife[i].hurdlePosition].transform.position;
+                rebuiltLife.transform.localScale = new Vector3(rebuiltLife.transform.localScale.x * screenRatio, rebuiltLife.transform.localScale.y * screenRatio, 1f);
+                activated.Add(rebuiltLife);
             }
         }
         nameIndex = 0;
