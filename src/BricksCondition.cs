@@ -49,8 +49,7 @@ public class BricksCondition : MonoBehaviour
     {
         // Hurdles scale with the screen aspect relative to 1.6. For example, aspect 2.0 gives a
         // scale of 1.25.
-        float multiplier = Camera.main.aspect;
-        multiplier = multiplier / 1.6f;
+        float multiplier = Camera.main.aspect / 1.6f;
         yield return new WaitForSeconds(0.5f);
         for (int i = 0; i < reservedPosition.Count; i++)
         {
@@ -148,8 +147,7 @@ public class BricksCondition : MonoBehaviour
 
     IEnumerator activateAllowed()
     {
-        float multiplier = Camera.main.aspect;
-        multiplier = multiplier / 1.6f;
+        float multiplier = Camera.main.aspect / 1.6f;
         yield return new WaitForSeconds(0.5f);
         for (int i = 0; i < allowedPosition.Count; i++)
         {
