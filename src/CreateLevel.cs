@@ -105,7 +105,6 @@ public class CreateLevel : MonoBehaviour
             formatter.Serialize(file, data);
             file.Close();
 
-            BinaryFormatter formatter2 = new BinaryFormatter();
             // The index is read, appended to and rewritten whole; File.Create truncates, so the
             // old list must be fully read before writing.
             if (File.Exists(Application.persistentDataPath + "/LevelData.txt") == false)
@@ -113,17 +112,17 @@ public class CreateLevel : MonoBehaviour
                 
                 FileStream file2 = File.Create(Application.persistentDataPath + "/LevelData.txt");
                 levelName.Add(currentLevel);
-                formatter2.Serialize(file2, levelName);
+                formatter.Serialize(file2, levelName);
                 file2.Close();
             }
             else
             {
                 using FileStream file2 = File.Open(Application.persistentDataPath + "/LevelData.txt", FileMode.Open);
-                levelName = (List<int>)formatter2.Deserialize(file2);
+                levelName = (List<int>)formatter.Deserialize(file2);
                 levelName.Add(currentLevel);
                 file2.Close();
                 FileStream file3 = File.Create(Application.persistentDataPath + "/LevelData.txt");
-                formatter2.Serialize(file3, levelName);
+                formatter.Serialize(file3, levelName);
                 file3.Close();
             }
             btn.SetActive(false);
