@@ -21,7 +21,7 @@ public class DefinedDemo1 : MonoBehaviour
     public GameObject[] boxArrow;
     public int index;
     Coroutine move;
-    Slider sliderr;
+    Slider currentSlider;
     public static DefinedDemo1 instance;
 
     void Start()
@@ -32,7 +32,7 @@ public class DefinedDemo1 : MonoBehaviour
         {
             stat.SetActive(false);
         }
-        sliderr = slideImg;
+        currentSlider = slideImg;
         startRoutine();
     }
 
@@ -44,23 +44,23 @@ public class DefinedDemo1 : MonoBehaviour
     {
         if (index == 1)
         {
-            sliderr = slideImg1;
+            currentSlider = slideImg1;
             startRoutine();
         }
         else if (index == 2)
         {
-            sliderr = slideImg2;
+            currentSlider = slideImg2;
             startRoutine();
         }
         else if (index == 3)
         {
-            sliderr = slideImg3;
+            currentSlider = slideImg3;
             startRoutine();
         }
         else if (index == 4)
         {
-            // sliderr still points at the step 3 slider here, so this hides the last hint shown.
-            sliderr.gameObject.SetActive(false);
+            // currentSlider still points at the step 3 slider here, so this hides the last hint shown.
+            currentSlider.gameObject.SetActive(false);
             LevelManager.instance.levelWin();
         }
     }
@@ -77,7 +77,7 @@ public class DefinedDemo1 : MonoBehaviour
         }
         if (index != 4)
         {
-            sliderr.gameObject.SetActive(true);
+            currentSlider.gameObject.SetActive(true);
             move = StartCoroutine(slideText(1f));
         }
     }
@@ -85,8 +85,8 @@ public class DefinedDemo1 : MonoBehaviour
     public void stopRoutine()
     {
         sliderTxt.SetActive(false);
-        sliderr.value = 0f;
-        sliderr.gameObject.SetActive(false);
+        currentSlider.value = 0f;
+        currentSlider.gameObject.SetActive(false);
 
         foreach (var box in boxArrow)
         {
@@ -108,11 +108,11 @@ public class DefinedDemo1 : MonoBehaviour
         yield return new WaitForSeconds(time);
         for (int i = 0; i <= 8; i++)
         {
-            sliderr.value++;
+            currentSlider.value++;
             yield return new WaitForSeconds(0.1f);
         }
         yield return new WaitForSeconds(1.5f);
-        sliderr.value = 0f;
+        currentSlider.value = 0f;
         // Reassigning move keeps the handle pointing at the newest loop so stopRoutine can stop
         // it.
         move = StartCoroutine(slideText(0.2f));

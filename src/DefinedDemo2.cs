@@ -56,7 +56,7 @@ public class DefinedDemo2 : MonoBehaviour
     public bool activeTop;
 
     Coroutine move;
-    Slider sliderr;
+    Slider currentSlider;
     public GameObject circle1;
     public GameObject circle2;
     public GameObject circle3;
@@ -309,8 +309,8 @@ public class DefinedDemo2 : MonoBehaviour
     {
         if (moveIndex == 0)
         {
-            sliderr = sliders[0];
-            sliderr.value = 0f;
+            currentSlider = sliders[0];
+            currentSlider.value = 0f;
             circles[0] = circle1;
             circles[1] = circle2;
             if (isLeftReached)
@@ -323,8 +323,8 @@ public class DefinedDemo2 : MonoBehaviour
             circles[0] = circle3;
             circles[1] = circle4;
 
-            sliderr = sliders[1];
-            sliderr.value = 0f;
+            currentSlider = sliders[1];
+            currentSlider.value = 0f;
 
             if (isRightReached)
             {
@@ -334,7 +334,7 @@ public class DefinedDemo2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the previous loop so only one slideText drives sliderr.
+    /// Stops the previous loop so only one slideText drives currentSlider.
     /// </summary>
     public void startRoutine()
     {
@@ -342,15 +342,15 @@ public class DefinedDemo2 : MonoBehaviour
         {
             StopCoroutine(move);
         }
-        sliderr.gameObject.SetActive(true);
+        currentSlider.gameObject.SetActive(true);
         move = StartCoroutine(slideText(1f));
     }
 
     public void stopRoutine()
     {
 
-        sliderr.value = 0f;
-        sliderr.gameObject.SetActive(false);
+        currentSlider.value = 0f;
+        currentSlider.gameObject.SetActive(false);
 
         handles[moveIndex].SetActive(false);
         circles[0].SetActive(false);
@@ -369,11 +369,11 @@ public class DefinedDemo2 : MonoBehaviour
     /// </summary>
     public IEnumerator slideText(float time)
     {
-        sliderr.gameObject.SetActive(false);
+        currentSlider.gameObject.SetActive(false);
         handles[moveIndex].SetActive(true);
         handles[moveIndex].GetComponent<DG.Tweening.DOTweenAnimation>().DORestart();
         yield return new WaitForSeconds(0.4f);
-        sliderr.gameObject.SetActive(true);
+        currentSlider.gameObject.SetActive(true);
         handles[moveIndex].SetActive(false);
         circles[0].SetActive(true);
         yield return new WaitForSeconds(0.3f);
@@ -384,11 +384,11 @@ public class DefinedDemo2 : MonoBehaviour
         yield return new WaitForSeconds(time);
         for (int i = 0; i <= 8; i++)
         {
-            sliderr.value++;
+            currentSlider.value++;
             yield return new WaitForSeconds(0.1f);
         }
         yield return new WaitForSeconds(1.5f);
-        sliderr.value = 0f;
+        currentSlider.value = 0f;
         move = StartCoroutine(slideText(0.2f));
     }
 
