@@ -27,9 +27,9 @@ public class BallShop : MonoBehaviour
     public GameObject videoError;
     public Text currentDiamondTxt;
     public int currentDiamond;
-    string diamondVal;
+    string ballVal;
     string currentPlayerPref;
-    char[] diamondChar;
+    char[] ballChar;
     public static BallShop instance;
 
 
@@ -53,9 +53,9 @@ public class BallShop : MonoBehaviour
     {
         currentDiamond = PlayerPrefs.GetInt("Diamond");
         currentDiamondTxt.text = currentDiamond.ToString();
-        foreach (var ball in ballsBtn)
+        foreach (var btn in ballsBtn)
         {
-            ball.GetComponent<Button>().interactable = true;
+            btn.GetComponent<Button>().interactable = true;
         }
         foreach (var tick in tickImg)
         {
@@ -73,12 +73,12 @@ public class BallShop : MonoBehaviour
     /// </summary>
     public void unLock()
     {
-        diamondVal = PlayerPrefs.GetInt("Ball").ToString();
-        diamondChar = diamondVal.ToCharArray();
+        ballVal = PlayerPrefs.GetInt("Ball").ToString();
+        ballChar = ballVal.ToCharArray();
 
         for (int i = 0; i < 6; i++)
         {
-            if ((diamondChar[i]).Equals('2'))
+            if (ballChar[i].Equals('2'))
             {
                 locks[i].SetActive(false);
             }
@@ -104,12 +104,12 @@ public class BallShop : MonoBehaviour
                 currentDiamondTxt.text = currentDiamond.ToString();
                 // Diamonds are saved before the flag digit is rewritten.
                 PlayerPrefs.SetInt("Diamond", currentDiamond);
-                diamondVal = PlayerPrefs.GetInt("Ball").ToString();
-                diamondChar = diamondVal.ToCharArray();
+                ballVal = PlayerPrefs.GetInt("Ball").ToString();
+                ballChar = ballVal.ToCharArray();
 
                 // This keeps the other five digits and sets the first to '2'. For example, 111111
                 // becomes 211111.
-                currentPlayerPref = "2" + diamondChar[1].ToString() + diamondChar[2].ToString() + diamondChar[3].ToString() + diamondChar[4].ToString() + diamondChar[5].ToString();
+                currentPlayerPref = "2" + ballChar[1].ToString() + ballChar[2].ToString() + ballChar[3].ToString() + ballChar[4].ToString() + ballChar[5].ToString();
 
 
                 PlayerPrefs.SetInt("Ball", int.Parse(currentPlayerPref));
@@ -123,10 +123,10 @@ public class BallShop : MonoBehaviour
                 currentDiamond = currentDiamond - 300;
                 currentDiamondTxt.text = currentDiamond.ToString();
                 PlayerPrefs.SetInt("Diamond", currentDiamond);
-                diamondVal = PlayerPrefs.GetInt("Ball").ToString();
-                diamondChar = diamondVal.ToCharArray();
+                ballVal = PlayerPrefs.GetInt("Ball").ToString();
+                ballChar = ballVal.ToCharArray();
 
-                currentPlayerPref = diamondChar[0].ToString() + "2" + diamondChar[2].ToString() + diamondChar[3].ToString() + diamondChar[4].ToString() + diamondChar[5].ToString();
+                currentPlayerPref = ballChar[0].ToString() + "2" + ballChar[2].ToString() + ballChar[3].ToString() + ballChar[4].ToString() + ballChar[5].ToString();
 
 
                 PlayerPrefs.SetInt("Ball", int.Parse(currentPlayerPref));
@@ -140,10 +140,10 @@ public class BallShop : MonoBehaviour
                 currentDiamond = currentDiamond - 400;
                 currentDiamondTxt.text = currentDiamond.ToString();
                 PlayerPrefs.SetInt("Diamond", currentDiamond);
-                diamondVal = PlayerPrefs.GetInt("Ball").ToString();
-                diamondChar = diamondVal.ToCharArray();
+                ballVal = PlayerPrefs.GetInt("Ball").ToString();
+                ballChar = ballVal.ToCharArray();
 
-                currentPlayerPref = diamondChar[0].ToString() + diamondChar[1].ToString() + "2" + diamondChar[3].ToString() + diamondChar[4].ToString() + diamondChar[5].ToString();
+                currentPlayerPref = ballChar[0].ToString() + ballChar[1].ToString() + "2" + ballChar[3].ToString() + ballChar[4].ToString() + ballChar[5].ToString();
 
 
                 PlayerPrefs.SetInt("Ball", int.Parse(currentPlayerPref));
@@ -157,10 +157,10 @@ public class BallShop : MonoBehaviour
                 currentDiamond = currentDiamond - 500;
                 currentDiamondTxt.text = currentDiamond.ToString();
                 PlayerPrefs.SetInt("Diamond", currentDiamond);
-                diamondVal = PlayerPrefs.GetInt("Ball").ToString();
-                diamondChar = diamondVal.ToCharArray();
+                ballVal = PlayerPrefs.GetInt("Ball").ToString();
+                ballChar = ballVal.ToCharArray();
 
-                currentPlayerPref = diamondChar[0].ToString() + diamondChar[1].ToString() + diamondChar[2].ToString() + "2" + diamondChar[4].ToString() + diamondChar[5].ToString();
+                currentPlayerPref = ballChar[0].ToString() + ballChar[1].ToString() + ballChar[2].ToString() + "2" + ballChar[4].ToString() + ballChar[5].ToString();
 
 
                 PlayerPrefs.SetInt("Ball", int.Parse(currentPlayerPref));
@@ -174,10 +174,10 @@ public class BallShop : MonoBehaviour
                 currentDiamond = currentDiamond - 600;
                 currentDiamondTxt.text = currentDiamond.ToString();
                 PlayerPrefs.SetInt("Diamond", currentDiamond);
-                diamondVal = PlayerPrefs.GetInt("Ball").ToString();
-                diamondChar = diamondVal.ToCharArray();
+                ballVal = PlayerPrefs.GetInt("Ball").ToString();
+                ballChar = ballVal.ToCharArray();
 
-                currentPlayerPref = diamondChar[0].ToString() + diamondChar[1].ToString() + diamondChar[2].ToString() + diamondChar[3].ToString() + "2" + diamondChar[5].ToString();
+                currentPlayerPref = ballChar[0].ToString() + ballChar[1].ToString() + ballChar[2].ToString() + ballChar[3].ToString() + "2" + ballChar[5].ToString();
 
 
                 PlayerPrefs.SetInt("Ball", int.Parse(currentPlayerPref));
@@ -191,10 +191,10 @@ public class BallShop : MonoBehaviour
                 currentDiamond = currentDiamond - 700;
                 currentDiamondTxt.text = currentDiamond.ToString();
                 PlayerPrefs.SetInt("Diamond", currentDiamond);
-                diamondVal = PlayerPrefs.GetInt("Ball").ToString();
-                diamondChar = diamondVal.ToCharArray();
+                ballVal = PlayerPrefs.GetInt("Ball").ToString();
+                ballChar = ballVal.ToCharArray();
 
-                currentPlayerPref = diamondChar[0].ToString() + diamondChar[1].ToString() + diamondChar[2].ToString() + diamondChar[3].ToString() + diamondChar[4].ToString() + "2";
+                currentPlayerPref = ballChar[0].ToString() + ballChar[1].ToString() + ballChar[2].ToString() + ballChar[3].ToString() + ballChar[4].ToString() + "2";
 
 
                 PlayerPrefs.SetInt("Ball", int.Parse(currentPlayerPref));
@@ -212,9 +212,9 @@ public class BallShop : MonoBehaviour
     public void selectBall(int currentIndex)
     {
         index = currentIndex;
-        foreach (var ball in ballsBtn)
+        foreach (var btn in ballsBtn)
         {
-            ball.GetComponent<Button>().interactable = true;
+            btn.GetComponent<Button>().interactable = true;
         }
         foreach (var tick in tickImg)
         {
