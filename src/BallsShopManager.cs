@@ -279,9 +279,9 @@ public class BallsShopManager : MonoBehaviour
         // Every object tagged "Ammo" gets the pick-up texture too.
         GameObject[] ammo = GameObject.FindGameObjectsWithTag("Ammo");
 
-        foreach (var ufo in ammo)
+        foreach (var ball in ammo)
         {
-            ufo.GetComponent<SpriteRenderer>().sprite = ballTexture[2];
+            ball.GetComponent<SpriteRenderer>().sprite = ballTexture[2];
         }
     }
     public void unlockBallsAnalytics()
