@@ -83,7 +83,7 @@ public class TopMenuManager : MonoBehaviour
         coinTxt.text = currentCoins.ToString();
         starTxt.text = PlayerPrefs.GetInt("TotalStars").ToString();
         // On a next-level load the quit button starts hidden.
-        if ((mainManager.isnextLevel) && (quitBtn != null))
+        if (mainManager.isnextLevel && quitBtn != null)
         {
             quitBtn.SetActive(false);
         }
@@ -371,7 +371,7 @@ public class TopMenuManager : MonoBehaviour
             {
                 GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>().Play();
             }
-            GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>().volume = (musicSlider.value) / 4;
+            GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>().volume = musicSlider.value / 4;
         }
         if (!isSound)
         {
@@ -382,23 +382,23 @@ public class TopMenuManager : MonoBehaviour
     {
         // GetFloat returns 0 for a missing key, so on a fresh install both sliders start at 0 and
         // sound is silent.
-        float musicLet = PlayerPrefs.GetFloat("Music");
-        float soundLet = PlayerPrefs.GetFloat("Sound");
+        float musicValue = PlayerPrefs.GetFloat("Music");
+        float soundValue = PlayerPrefs.GetFloat("Sound");
 
-        soundSlider.value = soundLet;
-        musicSlider.value = musicLet;
-        if (soundLet == 0f)
+        soundSlider.value = soundValue;
+        musicSlider.value = musicValue;
+        if (soundValue == 0f)
         {
             foreach (var item in soundAudioSource)
             {
-                item.volume = soundLet / 4;
+                item.volume = soundValue / 4;
             }
         }
         else
         {
             foreach (var item in soundAudioSource)
             {
-                item.volume = soundLet / 4;
+                item.volume = soundValue / 4;
             }
         }
     }
