@@ -119,7 +119,7 @@ public class Demo1 : MonoBehaviour
                 {
                     yield return new WaitForSeconds(0.3f);
                     hand.SetActive(false);
-                    hand.transform.position = new Vector3(handPos.x, handPos.y, handPos.z);
+                    hand.transform.position = handPos;
                     arrow.SetActive(false);
                     animIndex = 0;
                     // Each branch starts a new coroutine before finishing, so sliderAnim always
@@ -175,7 +175,7 @@ public class Demo1 : MonoBehaviour
             if (mode == 4 || mode == 2 || mode == 3)
             {
                 animIndex = 0;
-                hand.transform.position = new Vector3(handPos.x, handPos.y, handPos.z);
+                hand.transform.position = handPos;
                 if (sliderAnim == null)
                 {
                     sliderAnim = StartCoroutine(moveSlider(0.4f));
