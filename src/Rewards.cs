@@ -47,8 +47,8 @@ public class Rewards : MonoBehaviour
 
         // Stores yesterday as the last play date, so the dailyReward call made after the join
         // bonus sees a one-day gap and opens day 1.
-        string currentDate = Convert.ToString(DateTime.Now.AddDays(-1));
-        PlayerPrefs.SetString("PlayDate", currentDate);
+        string yesterday = Convert.ToString(DateTime.Now.AddDays(-1));
+        PlayerPrefs.SetString("PlayDate", yesterday);
         // Day 0 plus that one-day gap makes dailyReward advance to day 1.
         PlayerPrefs.SetInt("Day", 0);
 
@@ -128,7 +128,7 @@ public class Rewards : MonoBehaviour
 
         DateTime newDate = DateTime.Now;
 
-        string date= System.Convert.ToString(newDate);
+        string date= Convert.ToString(newDate);
         // The new date is saved before the gap is checked, so every launch restarts the count from
         // now.
         PlayerPrefs.SetString("PlayDate", date);
@@ -240,13 +240,12 @@ public class Rewards : MonoBehaviour
         // that jumps past a milestone does not report it.
         if (currentCoins == 200 || currentCoins == 300 || currentCoins == 500 || currentCoins == 1000 || currentCoins == 2500 || currentCoins == 5000)
         {
-            string event_name = "CoinsCollected"; 
             //создаём словарь key/value
             var parameters = new Dictionary<string, object>();
             //помещаем в словарь параметры, которые хотим залогировать
             parameters["Coins"] = currentCoins;
             //отправляем событие
-            AnalyticsEvent.Custom(event_name, parameters);
+            AnalyticsEvent.Custom("CoinsCollected", parameters);
 
         }
 
